@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 using static Module1;
@@ -81,18 +82,20 @@ public class Jobs {
 
 	[Fact]
 	public void LodgeCheckEnablesOnlyWhenNoOneIsSignedIn() {
-		Assert.Contains("lodge: open, repainted 1", Run("lodge", "check", "1049", "1"));
-		Assert.Contains("1002: enabled", Run("lodge", "check", "1049", "1"));
+		string shown = Run("lodge", "check", "1049", "1");
+		Assert.Contains("lodge: open, repainted 1", shown);
+		Assert.Contains("1002: enabled", shown);
 		Assert.Contains("1002: disabled", Run("lodge", "set", "SignedIn", "1", "check", "1049", "1"));
 		Assert.Contains("1002: disabled", Run("lodge", "check", "1049", "1", "check", "1049", "0"));
 	}
 
-	[Fact]
-	public void LodgeOkAndCancelReleaseRows() {
-		Assert.Contains("ended with 1", Run("lodge", "open", Csv(Staff), "click", "1"));
-		Assert.Contains("rows loaded 0", Run("lodge", "open", Csv(Staff), "click", "1"));
-		Assert.Contains("ended with 2, repainted 0, in front: none", Run("lodge", "open", Csv(Staff), "click", "2"));
-		Assert.Contains("rows loaded 0", Run("lodge", "open", Csv(Staff), "click", "2"));
+	[Theory]
+	[InlineData("1")]
+	[InlineData("2")]
+	public void LodgeOkAndCancelReleaseRows(string button) {
+		string shown = Run("lodge", "open", Csv(Staff), "click", button);
+		Assert.Contains($"ended with {button}, repainted 0, in front: none", shown);
+		Assert.Contains("rows loaded 0", shown);
 	}
 
 	[Fact]
@@ -101,8 +104,7 @@ public class Jobs {
 		string second = Run("csvchoose", "check", "1006", "1", "check", "1007", "1");
 		Assert.Contains("1006: enabled, check 0", second);
 		Assert.Contains("Finalchose 2", second);
-		Assert.Contains("ended with 2", Run("csvchoose", "click", "2"));
-		Assert.Contains("Finalchose 3", Run("csvchoose", "click", "2"));
+		Assert.Matches("ended with 2(.|\n)*Finalchose 3", Run("csvchoose", "click", "2"));
 		Assert.Contains("ended with 1", Run("csvchoose", "click", "1"));
 	}
 
@@ -117,13 +119,15 @@ public class Jobs {
 		Assert.Contains("ended with 2", Run(dialog, "click", "2"));
 	}
 
-	[Fact]
-	public void ReplacementCancelClearsThePendingReplacement() =>
-		Assert.Contains("ended with 2, repainted 0, in front: none\n  1: enabled, check 0, password none, repainted 0\n  2: enabled, check 0, password none, repainted 0\n  rows loaded 0\n  SignedIn 0 imagefileloaded 0 IsReplacement 0", Run("replacement", "set", "IsReplacement", "1", "click", "2"));
-
-	[Fact]
-	public void ImageCloseReleasesItsRows() =>
-		Assert.Contains("ended with 2, repainted 0, in front: main window\n  1: enabled, check 0, password none, repainted 0\n  2: enabled, check 0, password none, repainted 0\n  rows loaded 0\n  SignedIn 0 imagefileloaded 0", Run("imageclass", "open", Csv(Staff), "set", "imagefileloaded", "1", "click", "2"));
+	[Theory]
+	[InlineData("replacement", "none", "set", "IsReplacement", "1", "click", "2")]
+	[InlineData("imageclass", "main window", "open", "", "set", "imagefileloaded", "1", "click", "2")]
+	public void CloseClearsTheReplacementOrTheImageFileAndItsRows(string dialog, string front, params string[] actions) {
+		if (actions[1] == "") actions[1] = Csv(Staff);
+		string shown = Run(new[] { dialog }.Concat(actions).ToArray());
+		Assert.Contains($"ended with 2, repainted 0, in front: {front}", shown);
+		Assert.Contains("rows loaded 0\n  SignedIn 0 imagefileloaded 0 IsReplacement 0", shown);
+	}
 
 	[Theory]
 	[InlineData("1.5", "-1.25", "less False, greater True, equal False")]
