@@ -57,7 +57,7 @@ internal static class Program {
 				for (int i = 0; ; i++) {
 					uint read;
 					ArchiveRead(&archive, &read);
-					output.Append(" " + (i < count && values[i] >= 0 ? read : (long)(int)read));
+					output.Append(" " + (values[i] >= 0 ? read : (long)(int)read));
 				}
 			} catch (EndOfStreamException) {
 				return output.Append(", then end of file\n").ToString();

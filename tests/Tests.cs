@@ -25,7 +25,6 @@ public class Jobs {
 
 	[Fact]
 	public unsafe void MapsReachTheirHandlersOrCDialogsAndPassOverOtherIds() {
-		Assert.Contains("Finalchose 1", Run("csvchoose", "check", "1006", "1"));
 		Assert.Contains("ended with 1", Run("imagepayrolldata", "click", "1"));
 		Assert.Contains("ended with 2", Run("usermanagement", "click", "2"));
 		Assert.Contains("usermanagement: open", Run("usermanagement", "click", "5", "click", "1006"));
@@ -100,7 +99,9 @@ public class Jobs {
 
 	[Fact]
 	public void CsvChoiceKeepsOneOptionAndCancelChoosesThree() {
-		Assert.Contains("1007: enabled, check 0", Run("csvchoose", "check", "1007", "1", "check", "1006", "1"));
+		string first = Run("csvchoose", "check", "1007", "1", "check", "1006", "1");
+		Assert.Contains("1007: enabled, check 0", first);
+		Assert.Contains("Finalchose 1", first);
 		string second = Run("csvchoose", "check", "1006", "1", "check", "1007", "1");
 		Assert.Contains("1006: enabled, check 0", second);
 		Assert.Contains("Finalchose 2", second);
