@@ -35,18 +35,10 @@ internal partial class Module1 {
 				rightDate = rightValue;
 			} else {
 				rightCeiling = Math.Ceiling(rightValue);
-				double mirrored = rightCeiling - (rightValue - rightCeiling);
-				rightDate = mirrored;
+				rightDate = rightCeiling - (rightValue - rightCeiling);
 			}
 
-			int result;
-			if (leftDate < rightDate) {
-				result = 1;
-			} else {
-				result = 0;
-			}
-
-			return (byte)result != 0;
+			return leftDate < rightDate;
 		}
 
 		return false;
@@ -75,24 +67,16 @@ internal partial class Module1 {
 				rightDate = rightValue;
 			} else {
 				rightCeiling = Math.Ceiling(rightValue);
-				double mirrored = rightCeiling - (rightValue - rightCeiling);
-				rightDate = mirrored;
+				rightDate = rightCeiling - (rightValue - rightCeiling);
 			}
 
-			int result;
-			if (leftDate > rightDate) {
-				result = 1;
-			} else {
-				result = 0;
-			}
-
-			return (byte)result != 0;
+			return leftDate > rightDate;
 		}
 
 		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorNotEqual(std.qt* self, std.qt* _Right) => (byte)(*(int*)self == (int)(*(int*)_Right) ? 1 : 0) == 0;
+	internal static unsafe bool IteratorNotEqual(std.qt* self, std.qt* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.qu* IteratorIncrement(std.qu* self) {
 		ihc((std.qv*)self);
 		return self;
@@ -133,7 +117,7 @@ internal partial class Module1 {
 			do {
 				// When the key is smaller, the match can only lie to the right. Otherwise this
 				// node is a candidate, and the search continues left for an earlier one.
-				if ((byte)(*(int*)((nint)node + 16L) < key ? 1 : 0) != 0) {
+				if (*(int*)((nint)node + 16L) < key) {
 					node = *(std.oe**)((nint)node + 8L);
 				} else {
 					bound = node;
@@ -180,16 +164,9 @@ internal partial class Module1 {
 	}
 	internal static unsafe std.cg* StringAppend(std.cg* self, std.cg* _Right) {
 		sbyte* text = (sbyte*)_Right;
-		int isLarge;
 		// The int at offset 20 is the capacity. Below 16 the text sits inline in the object.
 		// Otherwise the first field holds a pointer to it.
-		if (16u > (uint)(*(int*)((nint)_Right + 20L))) {
-			isLarge = 0;
-		} else {
-			isLarge = 1;
-		}
-
-		if ((byte)isLarge != 0) {
+		if (16u <= (uint)(*(int*)((nint)_Right + 20L))) {
 			text = *(sbyte**)_Right;
 		}
 
@@ -198,14 +175,7 @@ internal partial class Module1 {
 	internal static unsafe std.cg* StringAssign(std.cg* self, sbyte _Ch) {
 		*(int*)((nint)self + 16L) = 1;
 		sbyte* text = (sbyte*)self;
-		int isLarge;
-		if (16u > (uint)(*(int*)((nint)self + 20L))) {
-			isLarge = 0;
-		} else {
-			isLarge = 1;
-		}
-
-		if ((byte)isLarge != 0) {
+		if (16u <= (uint)(*(int*)((nint)self + 20L))) {
 			text = *(sbyte**)self;
 		}
 
@@ -218,14 +188,7 @@ internal partial class Module1 {
 		// overwritten.
 		if ((nint)self != (nint)_Right) {
 			sbyte* text = (sbyte*)_Right;
-			int isLarge;
-			if (16u > (uint)(*(int*)((nint)_Right + 20L))) {
-				isLarge = 0;
-			} else {
-				isLarge = 1;
-			}
-
-			if ((byte)isLarge != 0) {
+			if (16u <= (uint)(*(int*)((nint)_Right + 20L))) {
 				text = *(sbyte**)_Right;
 			}
 
@@ -440,7 +403,7 @@ internal partial class Module1 {
 				return false;
 			}
 
-			return (byte)(status == 2 ? 1 : 0) != 0;
+			return status == 2;
 		}
 
 		return false;
@@ -620,15 +583,8 @@ internal partial class Module1 {
 		// rebuilt afterwards either way.
 		if (showallcolumns == 1) {
 			showallcolumns = 0;
-		} else {
-			int value;
-			if (showallcolumns != 0) {
-				value = showallcolumns;
-			} else {
-				value = 1;
-			}
-
-			showallcolumns = value;
+		} else if (showallcolumns == 0) {
+			showallcolumns = 1;
 		}
 
 		iqb(self);
@@ -650,14 +606,14 @@ internal partial class Module1 {
 		lca(*(int*)((nint)self + 736L), nType, cx, cy);
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorNotEqual(std.se* self, std.se* _Right) => (byte)(*(int*)self == (int)(*(int*)_Right) ? 1 : 0) == 0;
+	internal static unsafe bool IteratorNotEqual(std.se* self, std.se* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.sg* IteratorValue(std.sf* self) => (std.sg*)(*(int*)self + 16L);
 	internal static unsafe std.sf* MapEnd(std.sh* self, std.sf* result) {
 		*(int*)result = *(int*)self;
 		return result;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorNotEqual(std.sa* self, std.sa* _Right) => (byte)(*(int*)self == (int)(*(int*)_Right) ? 1 : 0) == 0;
+	internal static unsafe bool IteratorNotEqual(std.sa* self, std.sa* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.sk* IteratorIncrement(std.sk* self) {
 		ism((std.sx*)self);
 		return self;
@@ -672,7 +628,7 @@ internal partial class Module1 {
 		return result;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorNotEqual(std.sb* self, std.sb* _Right) => (byte)(*(int*)self == (int)(*(int*)_Right) ? 1 : 0) == 0;
+	internal static unsafe bool IteratorNotEqual(std.sb* self, std.sb* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.sl* IteratorIncrement(std.sl* self) {
 		isn((std.sy*)self);
 		return self;
