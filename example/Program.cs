@@ -28,7 +28,7 @@ internal static class Program {
 		case "users":
 			std.kj* source = UserMap(args.Skip(1)), copy = UserMap(new[] { "0:stale" });
 			UserMapAssign(copy, source);
-			ioa(source);
+			UserMapClear(source);
 			output.Append("users:");
 			for (int node = **(int**)copy; node != *(int*)copy; TreeNext(&node))
 				output.Append($" {UserGetId((CSTPUser1*)(node + 24))}:{CStringGet((ATL.ce*)(node + 28))}");
@@ -101,7 +101,7 @@ internal static class Program {
 			case "set": typeof(Module1).GetField(args[++i], BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Next()); break;
 			case "open":
 				CurrentFileName = args[++i];
-				iqx();
+				LoadCsvFile();
 				break;
 			default: throw new ArgumentException("no action " + args[i]);
 			}
@@ -124,12 +124,12 @@ internal static class Program {
 	}
 	// 0 where the template has no such control, as for a command from a menu.
 	static unsafe int ControlHandle(void* dialog, int id) {
-		CWnd* control = pcv((CWnd*)dialog, id);
+		CWnd* control = GetDlgItem((CWnd*)dialog, id);
 		return control == null ? 0 : *(int*)((nint)control + 32L);
 	}
 	static unsafe void StringSet(std.cg* self, string text) {
 		byte[] bytes = Encoding.Default.GetBytes(text);
-		fixed (byte* chars = bytes) iam(self, (sbyte*)chars, (uint)bytes.Length);
+		fixed (byte* chars = bytes) StringAssign(self, (sbyte*)chars, (uint)bytes.Length);
 	}
 	static unsafe std.kj* UserMap(IEnumerable<string> pairs) {
 		var map = (std.kj*)@new(8u);

@@ -12,10 +12,10 @@ internal partial class Module1 {
 	internal static readonly int[] CsvTableTemplate = { 640, 480, 1010, 0, 1109, 0, 1110, 0, 1, 0, 2, 0 };
 
 	// Entries: message (273 WM_COMMAND, 78 WM_NOTIFY, 276/277 WM_H/VSCROLL, 522 WM_MOUSEWHEEL, 5 WM_SIZE), code, id, handler.
-	internal static unsafe AFX_MSGMAP* iis() => MessageMap(ImageClassGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* ImageClassMessageMap() => MessageMap(ImageClassGetBaseClass(),
 		273, 0, 2, (nint)(delegate*<CImageClass*, void>)&ImageClassClose);
-	internal static unsafe AFX_MSGMAP* ijm() => MessageMap(ImagePayrollDataGetBaseClass());
-	internal static unsafe AFX_MSGMAP* ike() => MessageMap(LodgeGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* ImagePayrollDataMessageMap() => MessageMap(ImagePayrollDataGetBaseClass());
+	internal static unsafe AFX_MSGMAP* LodgeMessageMap() => MessageMap(LodgeGetBaseClass(),
 		273, 0, 1049, (nint)(delegate*<CLodge*, void>)&LodgeOnCheckChanged,
 		273, 0, 1, (nint)(delegate*<CLodge*, void>)&LodgeOnOK,
 		273, 0, 2, (nint)(delegate*<CLodge*, void>)&LodgeOnCancel,
@@ -23,21 +23,21 @@ internal partial class Module1 {
 		277, 0, 0, (nint)(delegate*<CLodge*, uint, uint, CScrollBar*, void>)&LodgeOnVScroll,
 		522, 0, 0, (nint)(delegate*<CLodge*, uint, short, CPoint, int>)&LodgeOnMouseWheel,
 		5, 0, 0, (nint)(delegate*<CLodge*, uint, int, int, void>)&LodgeOnSize);
-	internal static unsafe AFX_MSGMAP* ilb() => MessageMap(ReplacementGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* ReplacementMessageMap() => MessageMap(ReplacementGetBaseClass(),
 		273, 0, 2, (nint)(delegate*<CReplacement*, void>)&ReplacementOnCancel);
-	internal static unsafe AFX_MSGMAP* imb() => MessageMap(UserAddGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* UserAddMessageMap() => MessageMap(UserAddGetBaseClass(),
 		273, 0, 2, (nint)(delegate*<CSTPUserAdd*, void>)&UserAddOnCancel,
 		273, 0, 1061, (nint)(delegate*<CSTPUserAdd*, void>)&UserAddShowPasswords);
-	internal static unsafe AFX_MSGMAP* imz() => MessageMap(UserEditorGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* UserEditorMessageMap() => MessageMap(UserEditorGetBaseClass(),
 		273, 0, 2, (nint)(delegate*<CSTPUserEditor*, void>)&UserEditorOnCancel,
 		273, 0, 1061, (nint)(delegate*<CSTPUserEditor*, void>)&UserEditorShowPasswords);
-	internal static unsafe AFX_MSGMAP* inp() => MessageMap(UserManagementGetBaseClass());
-	internal static unsafe AFX_MSGMAP* iot() => MessageMap(CsvChooseGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* UserManagementMessageMap() => MessageMap(UserManagementGetBaseClass());
+	internal static unsafe AFX_MSGMAP* CsvChooseMessageMap() => MessageMap(CsvChooseGetBaseClass(),
 		273, 0, 1006, (nint)(delegate*<CCSVChooseClass*, void>)&CsvChooseOnFirstOption,
 		273, 0, 1007, (nint)(delegate*<CCSVChooseClass*, void>)&CsvChooseOnSecondOption,
 		273, 0, 1, (nint)(delegate*<CCSVChooseClass*, void>)&CsvChooseOnOK,
 		273, 0, 2, (nint)(delegate*<CCSVChooseClass*, void>)&CsvChooseOnCancel);
-	internal static unsafe AFX_MSGMAP* ipr() => MessageMap(CsvTableGetBaseClass(),
+	internal static unsafe AFX_MSGMAP* CsvTableMessageMap() => MessageMap(CsvTableGetBaseClass(),
 		78, -2, 1010, (nint)(delegate*<CCSVTable*, tagNMHDR*, int*, void>)&CsvTableOnListClicked,
 		78, -3, 1010, (nint)(delegate*<CCSVTable*, tagNMHDR*, int*, void>)&CsvTableOnListDoubleClicked,
 		78, -5, 1010, (nint)(delegate*<CCSVTable*, tagNMHDR*, int*, void>)&CsvTableOnListRightClicked,
@@ -64,8 +64,8 @@ internal partial class Module1 {
 		DialogOnInitDialog((CDialog*)self);
 		*(int*)((nint)self + 736L) = ScrollHelperNew(CsvTableTemplate[0], CsvTableTemplate[1]);
 		openTable = self;
-		iqx();
+		LoadCsvFile();
 		return 1;
 	}
-	internal static unsafe void ikn(CLodge* self) => InvalidateRect(*(int*)((nint)self + 32L), 0, 1);
+	internal static unsafe void LodgeRepaint(CLodge* self) => InvalidateRect(*(int*)((nint)self + 32L), 0, 1);
 }

@@ -37,13 +37,13 @@ internal partial class Module1 {
 		for (MapEnd(Employees, &end); IteratorNotEqual((std.qt*)&node, (std.qt*)&end); IteratorIncrement(&node)) nodes.Add(*(int*)&node);
 		return nodes;
 	}
-	internal static unsafe void kxp() {
+	internal static unsafe void ReleaseEmployees() {
 		foreach (int node in EmployeeNodes()) DestroyNode(Employees, (std.oe*)node);
 		MapReset(Employees);
 	}
-	internal static void jkt() => kxp();
-	internal static unsafe void jbe(employee* self) => StringDestruct((std.cg*)self);
-	internal static unsafe void ilh(CSTPUser1* self) {
+	internal static void CloseImageFile() => ReleaseEmployees();
+	internal static unsafe void EmployeeDestruct(employee* self) => StringDestruct((std.cg*)self);
+	internal static unsafe void UserDestruct(CSTPUser1* self) {
 		for (int at = 4; at <= 24; at += 4) CStringDestruct((ATL.ce*)((nint)self + at));
 	}
 	// The text's leading int, after blanks and with its sign; 0 when there is none.
@@ -55,8 +55,8 @@ internal partial class Module1 {
 
 	// Loads the CSV file anew: a header line, then an employee a line keyed by its first cell; a key
 	// already there or a blank line is passed over.
-	internal static unsafe void iqx() {
-		kxp();
+	internal static unsafe void LoadCsvFile() {
+		ReleaseEmployees();
 		string[] lines = CurrentFileName == null ? new string[0] : File.ReadAllLines(CurrentFileName);
 		csvHeader = lines.Length > 0 ? lines[0] : "";
 		for (int n = 1; n < lines.Length; n++) {
@@ -74,14 +74,14 @@ internal partial class Module1 {
 			std.oe* node = AllocateNodes((std.pd*)Employees, 1u);
 			*(int*)((nint)node + 16L) = key;
 			byte[] text = Encoding.Default.GetBytes(lines[n]);
-			fixed (byte* bytes = text) iam((std.cg*)((nint)node + 24L), (sbyte*)bytes, (uint)text.Length);
+			fixed (byte* bytes = text) StringAssign((std.cg*)((nint)node + 24L), (sbyte*)bytes, (uint)text.Length);
 			MapInsertNode(Employees, node);
 		}
-		if (openTable != null) iqb(openTable);
+		if (openTable != null) CsvTableFillList(openTable);
 	}
 	// Fills list 1010: every header column in show-all mode, at its saved width where one is saved,
 	// else the columns that hold a value in some row; an unchecked item per employee.
-	internal static unsafe void iqb(CCSVTable* self) {
+	internal static unsafe void CsvTableFillList(CCSVTable* self) {
 		int list = *(int*)((nint)self + 200L);
 		SendMessageA(list, 4105u, 0u, 0);
 		while (SendMessageA(list, 4124u, 0u, 0) != 0) {

@@ -78,7 +78,7 @@ internal partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IteratorNotEqual(std.qt* self, std.qt* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.qu* IteratorIncrement(std.qu* self) {
-		ihc((std.qv*)self);
+		IteratorIncrement((std.qv*)self);
 		return self;
 	}
 	/// <summary>
@@ -128,13 +128,13 @@ internal partial class Module1 {
 
 		return bound;
 	}
-	internal static unsafe void DeallocateNode(std.of* self, std.oe* _Pnode) => ieq((std.pd*)self, _Pnode);
+	internal static unsafe void DeallocateNode(std.of* self, std.oe* _Pnode) => Deallocate((std.pd*)self, _Pnode);
 	internal static unsafe void DestroyNode(std.no* self, std.oe* _Newnode) {
 		// The int key is the first 8 bytes of the pair, and the employee value follows it. The
 		// value is destroyed before its node memory is released.
 		std.pq* pair = (std.pq*)((nint)_Newnode + 16L);
-		jbe((employee*)((nint)pair + 8));
-		ieq((std.pd*)self, _Newnode);
+		EmployeeDestruct((employee*)((nint)pair + 8));
+		Deallocate((std.pd*)self, _Newnode);
 	}
 	internal static unsafe std.oe* AllocateNodes(std.pd* self, uint _Count) {
 		// Each node takes 320 bytes. 13421772 is the largest count whose size still fits in 32
@@ -147,7 +147,7 @@ internal partial class Module1 {
 
 		void* memory;
 		if (size >= 4096u) {
-			memory = hnk(size);
+			memory = AllocateLarge(size);
 		} else if (size != 0u) {
 			memory = @new(size);
 		} else {
@@ -159,7 +159,7 @@ internal partial class Module1 {
 	}
 	internal static unsafe void ExceptionDestruct(CException* self) {
 	}
-	internal static unsafe CArchive* ArchiveRead(CArchive* self, uint* u) => ihx(self, (int*)u);
+	internal static unsafe CArchive* ArchiveRead(CArchive* self, uint* u) => ArchiveReadLong(self, (int*)u);
 	internal static unsafe void CheckSerialDestruct(CCheckSerial* self) {
 	}
 	internal static unsafe std.cg* StringAppend(std.cg* self, std.cg* _Right) {
@@ -170,7 +170,7 @@ internal partial class Module1 {
 			text = *(sbyte**)_Right;
 		}
 
-		return iie(self, text, (uint)(*(int*)((nint)_Right + 16L)));
+		return StringAppend(self, text, (uint)(*(int*)((nint)_Right + 16L)));
 	}
 	internal static unsafe std.cg* StringAssign(std.cg* self, sbyte _Ch) {
 		*(int*)((nint)self + 16L) = 1;
@@ -192,77 +192,77 @@ internal partial class Module1 {
 				text = *(sbyte**)_Right;
 			}
 
-			iam(self, text, (uint)(*(int*)((nint)_Right + 16L)));
+			StringAssign(self, text, (uint)(*(int*)((nint)_Right + 16L)));
 		}
 
 		return self;
 	}
-	internal static unsafe CRuntimeClass* ImageClassGetBaseClass() => pdh();
+	internal static unsafe CRuntimeClass* ImageClassGetBaseClass() => DialogGetThisClass();
 	internal static unsafe void ImageClassDoDataExchange(CImageClass* self, CDataExchange* pDX) {
 	}
-	internal static unsafe AFX_MSGMAP* ImageClassGetMessageMap(CImageClass* self) => iis();
+	internal static unsafe AFX_MSGMAP* ImageClassGetMessageMap(CImageClass* self) => ImageClassMessageMap();
 	internal static unsafe void ImageClassClose(CImageClass* self) {
-		jkt();
+		CloseImageFile();
 		// This flag is cleared before the dialog closes, so later CSV table cancels and item-state
 		// checks see no image file.
 		imagefileloaded = 0;
-		luo(lun());
-		pdp((CDialog*)self);
+		SetForegroundWindow(AfxGetMainWnd());
+		DialogOnCancel((CDialog*)self);
 	}
-	internal static unsafe CRuntimeClass* ImagePayrollDataGetBaseClass() => pds();
+	internal static unsafe CRuntimeClass* ImagePayrollDataGetBaseClass() => DialogExGetThisClass();
 	internal static unsafe void ImagePayrollDataDoDataExchange(CImagePayrollData* self, CDataExchange* pDX) {
 	}
-	internal static unsafe AFX_MSGMAP* ImagePayrollDataGetMessageMap(CImagePayrollData* self) => ijm();
-	internal static unsafe CRuntimeClass* LodgeGetBaseClass() => pdh();
+	internal static unsafe AFX_MSGMAP* ImagePayrollDataGetMessageMap(CImagePayrollData* self) => ImagePayrollDataMessageMap();
+	internal static unsafe CRuntimeClass* LodgeGetBaseClass() => DialogGetThisClass();
 	internal static unsafe void LodgeDoDataExchange(CLodge* self, CDataExchange* pDX) {
 		DDX_Control(pDX, 1010, (CWnd*)((nint)self + 192L));
 		DDX_Control(pDX, 1072, (CWnd*)((nint)self + 320L));
 	}
-	internal static unsafe AFX_MSGMAP* LodgeGetMessageMap(CLodge* self) => ike();
+	internal static unsafe AFX_MSGMAP* LodgeGetMessageMap(CLodge* self) => LodgeMessageMap();
 	internal static unsafe void LodgeOnCheckChanged(CLodge* self) {
 		// Message 240 reads the check state of control 1049, and 1 means checked. Control 1002
 		// gets 1 only when the box is checked and no one is signed in. In every other case it gets
 		// 0.
-		if (SendMessageA(*(int*)((nint)pcv((CWnd*)self, 1049) + 32L), 240u, 0u, 0) == 1) {
+		if (SendMessageA(*(int*)((nint)GetDlgItem((CWnd*)self, 1049) + 32L), 240u, 0u, 0) == 1) {
 			if (SignedIn == 0) {
-				pdq(pcv((CWnd*)self, 1002), 1);
+				EnableWindow(GetDlgItem((CWnd*)self, 1002), 1);
 			} else {
-				pdq(pcv((CWnd*)self, 1002), 0);
+				EnableWindow(GetDlgItem((CWnd*)self, 1002), 0);
 			}
 		} else {
-			pdq(pcv((CWnd*)self, 1002), 0);
+			EnableWindow(GetDlgItem((CWnd*)self, 1002), 0);
 		}
 
-		ikn(self);
+		LodgeRepaint(self);
 	}
 	internal static unsafe void LodgeOnOK(CLodge* self) {
-		kxp();
-		pdo((CDialog*)self);
+		ReleaseEmployees();
+		DialogOnOK((CDialog*)self);
 	}
 	internal static unsafe void LodgeOnCancel(CLodge* self) {
-		kxp();
-		pdp((CDialog*)self);
+		ReleaseEmployees();
+		DialogOnCancel((CDialog*)self);
 	}
 	/// <summary>
 	/// These events are passed on to the object at offset 448 in the same way as in the CSV table.
 	/// </summary>
-	internal static unsafe void LodgeOnHScroll(CLodge* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => lbx(*(int*)((nint)self + 448L), nSBCode, nPos, pScrollBar);
-	internal static unsafe void LodgeOnVScroll(CLodge* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => lby(*(int*)((nint)self + 448L), nSBCode, nPos, pScrollBar);
-	internal static unsafe int LodgeOnMouseWheel(CLodge* self, uint nFlags, short zDelta, CPoint pt) => lbz(*(int*)((nint)self + 448L), nFlags, zDelta, pt);
+	internal static unsafe void LodgeOnHScroll(CLodge* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => ScrollHelperOnHScroll(*(int*)((nint)self + 448L), nSBCode, nPos, pScrollBar);
+	internal static unsafe void LodgeOnVScroll(CLodge* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => ScrollHelperOnVScroll(*(int*)((nint)self + 448L), nSBCode, nPos, pScrollBar);
+	internal static unsafe int LodgeOnMouseWheel(CLodge* self, uint nFlags, short zDelta, CPoint pt) => ScrollHelperOnMouseWheel(*(int*)((nint)self + 448L), nFlags, zDelta, pt);
 	internal static unsafe void LodgeOnSize(CLodge* self, uint nType, int cx, int cy) {
-		pgz((CWnd*)self);
-		lca(*(int*)((nint)self + 448L), nType, cx, cy);
+		WndDefault((CWnd*)self);
+		ScrollHelperOnSize(*(int*)((nint)self + 448L), nType, cx, cy);
 	}
-	internal static unsafe CRuntimeClass* ReplacementGetBaseClass() => pds();
+	internal static unsafe CRuntimeClass* ReplacementGetBaseClass() => DialogExGetThisClass();
 	internal static unsafe void ReplacementDoDataExchange(CReplacement* self, CDataExchange* pDX) {
 	}
-	internal static unsafe AFX_MSGMAP* ReplacementGetMessageMap(CReplacement* self) => ilb();
+	internal static unsafe AFX_MSGMAP* ReplacementGetMessageMap(CReplacement* self) => ReplacementMessageMap();
 
 	internal static unsafe void ReplacementOnCancel(CReplacement* self) {
 		// This flag is cleared before closing, so a cancelled dialog leaves no replacement
 		// pending.
 		IsReplacement = 0;
-		pdp((CDialog*)self);
+		DialogOnCancel((CDialog*)self);
 	}
 
 	internal static unsafe CSTPUser1* UserAssign(CSTPUser1* self, CSTPUser1* cSource) {
@@ -273,14 +273,14 @@ internal partial class Module1 {
 		}
 
 		*(int*)self = *(int*)cSource;
-		// Six string members are copied through pbw. The id, two ints and two doubles are copied
+		// Six string members are copied through CStringAssign. The id, two ints and two doubles are copied
 		// directly. A new member must be added here too, or assignment will drop it.
-		pbw((ATL.ce*)((nint)self + 4L), (ATL.ce*)((nint)cSource + 4L));
-		pbw((ATL.ce*)((nint)self + 8L), (ATL.ce*)((nint)cSource + 8L));
-		pbw((ATL.ce*)((nint)self + 12L), (ATL.ce*)((nint)cSource + 12L));
-		pbw((ATL.ce*)((nint)self + 16L), (ATL.ce*)((nint)cSource + 16L));
-		pbw((ATL.ce*)((nint)self + 20L), (ATL.ce*)((nint)cSource + 20L));
-		pbw((ATL.ce*)((nint)self + 24L), (ATL.ce*)((nint)cSource + 24L));
+		CStringAssign((ATL.ce*)((nint)self + 4L), (ATL.ce*)((nint)cSource + 4L));
+		CStringAssign((ATL.ce*)((nint)self + 8L), (ATL.ce*)((nint)cSource + 8L));
+		CStringAssign((ATL.ce*)((nint)self + 12L), (ATL.ce*)((nint)cSource + 12L));
+		CStringAssign((ATL.ce*)((nint)self + 16L), (ATL.ce*)((nint)cSource + 16L));
+		CStringAssign((ATL.ce*)((nint)self + 20L), (ATL.ce*)((nint)cSource + 20L));
+		CStringAssign((ATL.ce*)((nint)self + 24L), (ATL.ce*)((nint)cSource + 24L));
 		*(int*)((nint)self + 28L) = *(int*)((nint)cSource + 28L);
 		*(int*)((nint)self + 32L) = *(int*)((nint)cSource + 32L);
 		*(double*)((nint)self + 40L) = *(double*)((nint)cSource + 40L);
@@ -289,35 +289,35 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int UserGetId(CSTPUser1* self) => *(int*)self;
-	internal static unsafe CRuntimeClass* UserAddGetBaseClass() => pds();
+	internal static unsafe CRuntimeClass* UserAddGetBaseClass() => DialogExGetThisClass();
 	internal static unsafe void UserAddDoDataExchange(CSTPUserAdd* self, CDataExchange* pDX) {
 	}
 
-	internal static unsafe AFX_MSGMAP* UserAddGetMessageMap(CSTPUserAdd* self) => imb();
-	internal static unsafe void UserAddOnCancel(CSTPUserAdd* self) => pdp((CDialog*)self);
+	internal static unsafe AFX_MSGMAP* UserAddGetMessageMap(CSTPUserAdd* self) => UserAddMessageMap();
+	internal static unsafe void UserAddOnCancel(CSTPUserAdd* self) => DialogOnCancel((CDialog*)self);
 	internal static unsafe void UserAddShowPasswords(CSTPUserAdd* self) {
 		// Message 204 with a zero character removes the password mask. The repaint makes the
 		// unmasked text appear straight away.
-		SendMessageA(*(int*)((nint)pcv((CWnd*)self, 1058) + 32L), 204u, 0u, 0);
-		InvalidateRect(*(int*)((nint)pcv((CWnd*)self, 1058) + 32L), 0, 1);
-		SendMessageA(*(int*)((nint)pcv((CWnd*)self, 1060) + 32L), 204u, 0u, 0);
-		InvalidateRect(*(int*)((nint)pcv((CWnd*)self, 1060) + 32L), 0, 1);
+		SendMessageA(*(int*)((nint)GetDlgItem((CWnd*)self, 1058) + 32L), 204u, 0u, 0);
+		InvalidateRect(*(int*)((nint)GetDlgItem((CWnd*)self, 1058) + 32L), 0, 1);
+		SendMessageA(*(int*)((nint)GetDlgItem((CWnd*)self, 1060) + 32L), 204u, 0u, 0);
+		InvalidateRect(*(int*)((nint)GetDlgItem((CWnd*)self, 1060) + 32L), 0, 1);
 	}
-	internal static unsafe CRuntimeClass* UserEditorGetBaseClass() => pds();
+	internal static unsafe CRuntimeClass* UserEditorGetBaseClass() => DialogExGetThisClass();
 	internal static unsafe void UserEditorDoDataExchange(CSTPUserEditor* self, CDataExchange* pDX) {
 	}
 
-	internal static unsafe AFX_MSGMAP* UserEditorGetMessageMap(CSTPUserEditor* self) => imz();
-	internal static unsafe void UserEditorOnCancel(CSTPUserEditor* self) => pdp((CDialog*)self);
+	internal static unsafe AFX_MSGMAP* UserEditorGetMessageMap(CSTPUserEditor* self) => UserEditorMessageMap();
+	internal static unsafe void UserEditorOnCancel(CSTPUserEditor* self) => DialogOnCancel((CDialog*)self);
 	internal static unsafe void UserEditorShowPasswords(CSTPUserEditor* self) {
-		SendMessageA(*(int*)((nint)pcv((CWnd*)self, 1058) + 32L), 204u, 0u, 0);
-		InvalidateRect(*(int*)((nint)pcv((CWnd*)self, 1058) + 32L), 0, 1);
-		SendMessageA(*(int*)((nint)pcv((CWnd*)self, 1003) + 32L), 204u, 0u, 0);
-		InvalidateRect(*(int*)((nint)pcv((CWnd*)self, 1003) + 32L), 0, 1);
+		SendMessageA(*(int*)((nint)GetDlgItem((CWnd*)self, 1058) + 32L), 204u, 0u, 0);
+		InvalidateRect(*(int*)((nint)GetDlgItem((CWnd*)self, 1058) + 32L), 0, 1);
+		SendMessageA(*(int*)((nint)GetDlgItem((CWnd*)self, 1003) + 32L), 204u, 0u, 0);
+		InvalidateRect(*(int*)((nint)GetDlgItem((CWnd*)self, 1003) + 32L), 0, 1);
 	}
-	internal static unsafe CRuntimeClass* UserManagementGetBaseClass() => pdh();
+	internal static unsafe CRuntimeClass* UserManagementGetBaseClass() => DialogGetThisClass();
 	internal static unsafe void UserManagementDoDataExchange(CSTPUserManagement* self, CDataExchange* pDX) => DDX_Control(pDX, 1010, (CWnd*)((nint)self + 192L));
-	internal static unsafe AFX_MSGMAP* UserManagementGetMessageMap(CSTPUserManagement* self) => inp();
+	internal static unsafe AFX_MSGMAP* UserManagementGetMessageMap(CSTPUserManagement* self) => UserManagementMessageMap();
 	/// <summary>
 	/// The right subtree is freed recursively, and the walk then moves left in the loop. Recursion
 	/// depth therefore follows right links only. The next pointer is read before the node is freed.
@@ -331,8 +331,8 @@ internal partial class Module1 {
 				std.ki* pair = (std.ki*)((nint)_Rootnode + 16L);
 				// The CSTPUser1 value at pair offset 8 is destroyed before the node itself is
 				// released.
-				ilh((CSTPUser1*)((nint)pair + 8));
-				ibh((std.mc*)self, _Rootnode);
+				UserDestruct((CSTPUser1*)((nint)pair + 8));
+				Deallocate((std.mc*)self, _Rootnode);
 				_Rootnode = next;
 			} while (*(sbyte*)((nint)next + 13L) == 0);
 		}
@@ -341,9 +341,9 @@ internal partial class Module1 {
 		if ((nint)self != (nint)_Right) {
 			// The target is cleared before the copy, and the guard stops a map from clearing
 			// itself ahead of copying from itself.
-			ioa(self);
+			UserMapClear(self);
 			std.kj._Copy_tag copyTag;
-			ioe(self, _Right, copyTag);
+			UserMapCopy(self, _Right, copyTag);
 		}
 
 		return self;
@@ -351,20 +351,20 @@ internal partial class Module1 {
 	internal static unsafe void StringToIntDestruct(CCString2Int* self) {
 	}
 	internal static unsafe int StringToIntGetValue(CCString2Int* self) => *(int*)self;
-	internal static unsafe CRuntimeClass* CsvChooseGetBaseClass() => pdh();
+	internal static unsafe CRuntimeClass* CsvChooseGetBaseClass() => DialogGetThisClass();
 	internal static unsafe void CsvChooseDoDataExchange(CCSVChooseClass* self, CDataExchange* pDX) {
 	}
 
-	internal static unsafe AFX_MSGMAP* CsvChooseGetMessageMap(CCSVChooseClass* self) => iot();
-	internal static unsafe void CsvChooseOnOK(CCSVChooseClass* self) => pdo((CDialog*)self);
+	internal static unsafe AFX_MSGMAP* CsvChooseGetMessageMap(CCSVChooseClass* self) => CsvChooseMessageMap();
+	internal static unsafe void CsvChooseOnOK(CCSVChooseClass* self) => DialogOnOK((CDialog*)self);
 	internal static unsafe void CsvChooseOnCancel(CCSVChooseClass* self) {
 		// The choice is 3 on cancel. The radio handlers set 1 or 2.
 		Finalchose = 3;
-		pdp((CDialog*)self);
+		DialogOnCancel((CDialog*)self);
 	}
 	internal static unsafe void CsvChooseOnFirstOption(CCSVChooseClass* self) {
-		CWnd* firstButton = pcv((CWnd*)self, 1006);
-		CButton* secondButton = (CButton*)pcv((CWnd*)self, 1007);
+		CWnd* firstButton = GetDlgItem((CWnd*)self, 1006);
+		CButton* secondButton = (CButton*)GetDlgItem((CWnd*)self, 1007);
 		// Message 240 checks whether this button is now set. If so, message 241 with 0 unchecks
 		// the other button, so at most one choice stays marked.
 		if (SendMessageA(*(int*)((nint)firstButton + 32L), 240u, 0u, 0) == 1) {
@@ -373,17 +373,17 @@ internal partial class Module1 {
 		}
 	}
 	internal static unsafe void CsvChooseOnSecondOption(CCSVChooseClass* self) {
-		CButton* firstButton = (CButton*)pcv((CWnd*)self, 1006);
-		if (SendMessageA(*(int*)((nint)pcv((CWnd*)self, 1007) + 32L), 240u, 0u, 0) == 1) {
+		CButton* firstButton = (CButton*)GetDlgItem((CWnd*)self, 1006);
+		if (SendMessageA(*(int*)((nint)GetDlgItem((CWnd*)self, 1007) + 32L), 240u, 0u, 0) == 1) {
 			SendMessageA(*(int*)((nint)firstButton + 32L), 241u, 0u, 0);
 			Finalchose = 2;
 		}
 	}
-	internal static unsafe CArchive* ArchiveWrite(CArchive* self, int i) => pna(self, i);
+	internal static unsafe CArchive* ArchiveWrite(CArchive* self, int i) => ArchiveWriteLong(self, i);
 	/// <summary>
 	/// The unsigned value is passed on as an int with its bits unchanged.
 	/// </summary>
-	internal static unsafe CArchive* ArchiveWrite(CArchive* self, uint u) => pna(self, (int)u);
+	internal static unsafe CArchive* ArchiveWrite(CArchive* self, uint u) => ArchiveWriteLong(self, (int)u);
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool DateEquals(ATL.COleDateTime* self, ATL.COleDateTime* date) {
 		// Two statuses that differ are never equal. Both 0 compares the values, and both 2 counts
@@ -411,9 +411,9 @@ internal partial class Module1 {
 	/// <summary>
 	/// dwParam is moved to the first argument, and the int result is returned as unsigned.
 	/// </summary>
-	internal static unsafe uint Encrypt1(byte* pBufIn, uint nSize, byte* pBufOut, uint dwParam) => (uint)lbm(dwParam, pBufIn, (int)nSize, pBufOut);
-	internal static unsafe uint Decrypt1(byte* pBufIn, uint nSize, byte* pBufOut, uint dwParam) => (uint)lbn(dwParam, pBufIn, (int)nSize, pBufOut);
-	internal static unsafe CRuntimeClass* CsvTableGetBaseClass() => pdh();
+	internal static unsafe uint Encrypt1(byte* pBufIn, uint nSize, byte* pBufOut, uint dwParam) => (uint)EncryptBuffer(dwParam, pBufIn, (int)nSize, pBufOut);
+	internal static unsafe uint Decrypt1(byte* pBufIn, uint nSize, byte* pBufOut, uint dwParam) => (uint)DecryptBuffer(dwParam, pBufIn, (int)nSize, pBufOut);
+	internal static unsafe CRuntimeClass* CsvTableGetBaseClass() => DialogGetThisClass();
 	internal static unsafe void CsvTableDoDataExchange(CCSVTable* self, CDataExchange* pDX) {
 		// The list control is bound at offset 168. Its window handle, at offset 32 inside the
 		// control, is the handle read at offset 200 elsewhere.
@@ -421,7 +421,7 @@ internal partial class Module1 {
 		DDX_Control(pDX, 1109, (CWnd*)((nint)self + 456L));
 		DDX_Control(pDX, 1110, (CWnd*)((nint)self + 584L));
 	}
-	internal static unsafe AFX_MSGMAP* CsvTableGetMessageMap(CCSVTable* self) => ipr();
+	internal static unsafe AFX_MSGMAP* CsvTableGetMessageMap(CCSVTable* self) => CsvTableMessageMap();
 	internal static unsafe void CsvTableOnListNotify(CCSVTable* self, tagNMHDR* pNMHDR, int* pResult) => *(int*)pResult = 0;
 	internal static unsafe void CsvTableClearAndClose(CCSVTable* self) {
 		// The busy flag makes the list notify handlers leave pResult alone while the columns are
@@ -437,18 +437,18 @@ internal partial class Module1 {
 		SendMessageA(*(int*)((nint)self + 200L), 11u, 0u, 0);
 		SendMessageA(*(int*)((nint)self + 200L), 11u, 1u, 0);
 		busy = 0;
-		luo(lun());
-		peo((CDialog*)self, 0);
-		pdp((CDialog*)self);
-		peo((CDialog*)self, 0);
+		SetForegroundWindow(AfxGetMainWnd());
+		EndDialog((CDialog*)self, 0);
+		DialogOnCancel((CDialog*)self);
+		EndDialog((CDialog*)self, 0);
 	}
 	internal static unsafe void CsvTableOnCancel(CCSVTable* self) {
-		// kxp runs on cancel only when no image file is loaded.
+		// ReleaseEmployees runs on cancel only when no image file is loaded.
 		if (imagefileloaded == 0) {
-			kxp();
+			ReleaseEmployees();
 		}
 
-		pdp((CDialog*)self);
+		DialogOnCancel((CDialog*)self);
 	}
 	internal static unsafe void CsvTableOnListClicked(CCSVTable* self, tagNMHDR* pNMHDR, int* pResult) {
 		if (busy == 0) {
@@ -477,7 +477,7 @@ internal partial class Module1 {
 			}
 		}
 	}
-	internal static unsafe int CsvTableOnNotify(CCSVTable* self, uint wParam, int lParam, int* pResult) => phf((CWnd*)self, wParam, lParam, pResult);
+	internal static unsafe int CsvTableOnNotify(CCSVTable* self, uint wParam, int lParam, int* pResult) => WndOnNotify((CWnd*)self, wParam, lParam, pResult);
 	internal static unsafe void CsvTableSaveColumnWidths(CCSVTable* self, tagNMHDR* pNMHDR, int* pResult) {
 		*pResult = 0;
 		// Widths are captured only in show-all mode. Message 4125 reads the width of columns 0 to
@@ -577,7 +577,7 @@ internal partial class Module1 {
 			FinalTableColWidth090 = SendMessageA(listHandle, 4125u, 90u, 0);
 		}
 	}
-	internal static unsafe void CsvTableReload(CCSVTable* self) => iqx();
+	internal static unsafe void CsvTableReload(CCSVTable* self) => LoadCsvFile();
 	internal static unsafe void CsvTableToggleAllColumns(CCSVTable* self) {
 		// The value 1 becomes 0, and 0 becomes 1. Any other value is left unchanged. The table is
 		// rebuilt afterwards either way.
@@ -587,7 +587,7 @@ internal partial class Module1 {
 			showallcolumns = 1;
 		}
 
-		iqb(self);
+		CsvTableFillList(self);
 	}
 	internal static unsafe void CsvTableOnListRightClicked(CCSVTable* self, tagNMHDR* pNMHDR, int* pResult) {
 		if (busy == 0) {
@@ -598,12 +598,12 @@ internal partial class Module1 {
 	/// Scroll, wheel and size events are passed on to the object whose handle is stored at offset
 	/// 736. Size runs the base handler first.
 	/// </summary>
-	internal static unsafe void CsvTableOnHScroll(CCSVTable* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => lbx(*(int*)((nint)self + 736L), nSBCode, nPos, pScrollBar);
-	internal static unsafe void CsvTableOnVScroll(CCSVTable* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => lby(*(int*)((nint)self + 736L), nSBCode, nPos, pScrollBar);
-	internal static unsafe int CsvTableOnMouseWheel(CCSVTable* self, uint nFlags, short zDelta, CPoint pt) => lbz(*(int*)((nint)self + 736L), nFlags, zDelta, pt);
+	internal static unsafe void CsvTableOnHScroll(CCSVTable* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => ScrollHelperOnHScroll(*(int*)((nint)self + 736L), nSBCode, nPos, pScrollBar);
+	internal static unsafe void CsvTableOnVScroll(CCSVTable* self, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => ScrollHelperOnVScroll(*(int*)((nint)self + 736L), nSBCode, nPos, pScrollBar);
+	internal static unsafe int CsvTableOnMouseWheel(CCSVTable* self, uint nFlags, short zDelta, CPoint pt) => ScrollHelperOnMouseWheel(*(int*)((nint)self + 736L), nFlags, zDelta, pt);
 	internal static unsafe void CsvTableOnSize(CCSVTable* self, uint nType, int cx, int cy) {
-		pgz((CWnd*)self);
-		lca(*(int*)((nint)self + 736L), nType, cx, cy);
+		WndDefault((CWnd*)self);
+		ScrollHelperOnSize(*(int*)((nint)self + 736L), nType, cx, cy);
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IteratorNotEqual(std.se* self, std.se* _Right) => *(int*)self != *(int*)_Right;
@@ -615,7 +615,7 @@ internal partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IteratorNotEqual(std.sa* self, std.sa* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.sk* IteratorIncrement(std.sk* self) {
-		ism((std.sx*)self);
+		IteratorIncrement((std.sx*)self);
 		return self;
 	}
 	internal static unsafe std.ps* IteratorValue(std.sk* self) => (std.ps*)(*(int*)self + 16L);
@@ -630,7 +630,7 @@ internal partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IteratorNotEqual(std.sb* self, std.sb* _Right) => *(int*)self != *(int*)_Right;
 	internal static unsafe std.sl* IteratorIncrement(std.sl* self) {
-		isn((std.sy*)self);
+		IteratorIncrement((std.sy*)self);
 		return self;
 	}
 }

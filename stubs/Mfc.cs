@@ -8,27 +8,27 @@ internal partial class Module1 {
 	static unsafe CRuntimeClass* dialogClass, dialogExClass;
 
 	static unsafe Window Of(void* wnd) => Windows[*(int*)((nint)wnd + 32L)];
-	internal static unsafe CWnd* pcv(CWnd* self, int nID) {
+	internal static unsafe CWnd* GetDlgItem(CWnd* self, int nID) {
 		int parent = *(int*)((nint)self + 32L);
 		foreach (Window w in Windows) if (w != null && w.Parent == parent && w.Id == nID) return (CWnd*)w.Object;
 		return null;
 	}
-	internal static unsafe void pdq(CWnd* self, int bEnable) => Of(self).Enabled = bEnable != 0;
-	internal static unsafe void pdo(CDialog* self) => peo(self, 1);
-	internal static unsafe void pdp(CDialog* self) => peo(self, 2);
-	internal static unsafe void peo(CDialog* self, int nResult) {
+	internal static unsafe void EnableWindow(CWnd* self, int bEnable) => Of(self).Enabled = bEnable != 0;
+	internal static unsafe void DialogOnOK(CDialog* self) => EndDialog(self, 1);
+	internal static unsafe void DialogOnCancel(CDialog* self) => EndDialog(self, 2);
+	internal static unsafe void EndDialog(CDialog* self, int nResult) {
 		Window w = Of(self);
 		w.Result = nResult;
 		w.Ended = true;
 	}
 	// CWnd::Default: there is no default window procedure behind the stand-in.
-	internal static unsafe void pgz(CWnd* self) {
+	internal static unsafe void WndDefault(CWnd* self) {
 	}
-	internal static unsafe CWnd* lun() => (CWnd*)Windows[MainWindow].Object;
-	internal static unsafe void luo(CWnd* self) => Foreground = *(int*)((nint)self + 32L);
+	internal static unsafe CWnd* AfxGetMainWnd() => (CWnd*)Windows[MainWindow].Object;
+	internal static unsafe void SetForegroundWindow(CWnd* self) => Foreground = *(int*)((nint)self + 32L);
 	// CDataExchange { save flag 0, dialog 4 }: the member object takes the control's handle.
 	internal static unsafe void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) {
-		Window control = Of(pcv(*(CWnd**)((nint)pDX + 4L), nIDC));
+		Window control = Of(GetDlgItem(*(CWnd**)((nint)pDX + 4L), nIDC));
 		control.Object = (nint)rControl;
 		*(int*)((nint)rControl + 32L) = control.Handle;
 	}
@@ -40,10 +40,10 @@ internal partial class Module1 {
 	}
 
 	// CRuntimeClass { message map 0 }. CDialog's map closes on IDOK and IDCANCEL; CDialogEx adds nothing.
-	internal static unsafe CRuntimeClass* pdh() => dialogClass != null ? dialogClass : dialogClass = RuntimeClass(MessageMap(null,
-		273, 0, 1, (nint)(delegate*<CDialog*, void>)&pdo,
-		273, 0, 2, (nint)(delegate*<CDialog*, void>)&pdp));
-	internal static unsafe CRuntimeClass* pds() => dialogExClass != null ? dialogExClass : dialogExClass = RuntimeClass(MessageMap(pdh()));
+	internal static unsafe CRuntimeClass* DialogGetThisClass() => dialogClass != null ? dialogClass : dialogClass = RuntimeClass(MessageMap(null,
+		273, 0, 1, (nint)(delegate*<CDialog*, void>)&DialogOnOK,
+		273, 0, 2, (nint)(delegate*<CDialog*, void>)&DialogOnCancel));
+	internal static unsafe CRuntimeClass* DialogExGetThisClass() => dialogExClass != null ? dialogExClass : dialogExClass = RuntimeClass(MessageMap(DialogGetThisClass()));
 	static unsafe CRuntimeClass* RuntimeClass(AFX_MSGMAP* map) {
 		var c = (CRuntimeClass*)@new(4u);
 		*(AFX_MSGMAP**)c = map;
@@ -72,7 +72,7 @@ internal partial class Module1 {
 		return null;
 	}
 	// CWnd::OnNotify: the WM_NOTIFY entry for the block's code and idFrom.
-	internal static unsafe int phf(CWnd* self, uint wParam, int lParam, int* pResult) {
+	internal static unsafe int WndOnNotify(CWnd* self, uint wParam, int lParam, int* pResult) {
 		int* entry = FindEntry(Of(self).Map, 78u, ((int*)lParam)[2], ((int*)lParam)[1]);
 		if (entry == null) return 0;
 		((delegate*<void*, tagNMHDR*, int*, void>)entry[5])(self, (tagNMHDR*)lParam, pResult);
@@ -84,7 +84,7 @@ internal partial class Module1 {
 		int result = 0;
 		if (message == 78u) {
 			if (w.OnNotify != 0) ((delegate*<void*, uint, int, int*, int>)w.OnNotify)(self, wParam, lParam, &result);
-			else phf((CWnd*)self, wParam, lParam, &result);
+			else WndOnNotify((CWnd*)self, wParam, lParam, &result);
 			return result;
 		}
 		int* entry = message == 273u ? FindEntry(w.Map, message, (int)(wParam >> 16), (int)(wParam & 65535u)) : FindEntry(w.Map, message, 0, 0);
@@ -128,7 +128,7 @@ internal partial class Module1 {
 		Marshal.FreeHGlobal(*(nint*)self);
 		*(nint*)self = 0;
 	}
-	internal static unsafe ATL.ce* pbw(ATL.ce* self, ATL.ce* stringSrc) {
+	internal static unsafe ATL.ce* CStringAssign(ATL.ce* self, ATL.ce* stringSrc) {
 		CStringSet(self, CStringGet(stringSrc));
 		return self;
 	}
@@ -146,11 +146,11 @@ internal partial class Module1 {
 		archive[2] += 4;
 		return (int*)(archive[0] + archive[2] - 4);
 	}
-	internal static unsafe CArchive* ihx(CArchive* self, int* i) {
+	internal static unsafe CArchive* ArchiveReadLong(CArchive* self, int* i) {
 		*i = *ArchiveNext(self);
 		return self;
 	}
-	internal static unsafe CArchive* pna(CArchive* self, int i) {
+	internal static unsafe CArchive* ArchiveWriteLong(CArchive* self, int i) {
 		*ArchiveNext(self) = i;
 		return self;
 	}

@@ -10,14 +10,14 @@ internal partial class Module1 {
 		helper[1] = displayHeight;
 		return (int)helper;
 	}
-	internal static unsafe void lbx(int helper, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => Scroll((int*)helper, 0, nSBCode, (int)nPos);
-	internal static unsafe void lby(int helper, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => Scroll((int*)helper, 1, nSBCode, (int)nPos);
+	internal static unsafe void ScrollHelperOnHScroll(int helper, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => Scroll((int*)helper, 0, nSBCode, (int)nPos);
+	internal static unsafe void ScrollHelperOnVScroll(int helper, uint nSBCode, uint nPos, CScrollBar* pScrollBar) => Scroll((int*)helper, 1, nSBCode, (int)nPos);
 	// A wheel notch (120) scrolls three lines.
-	internal static unsafe int lbz(int helper, uint nFlags, short zDelta, CPoint pt) {
+	internal static unsafe int ScrollHelperOnMouseWheel(int helper, uint nFlags, short zDelta, CPoint pt) {
 		ScrollTo((int*)helper, 1, ((int*)helper)[5] - zDelta / 120 * 3 * ScrollLine);
 		return 1;
 	}
-	internal static unsafe void lca(int helper, uint nType, int cx, int cy) {
+	internal static unsafe void ScrollHelperOnSize(int helper, uint nType, int cx, int cy) {
 		int* h = (int*)helper;
 		h[2] = cx;
 		h[3] = cy;

@@ -9,9 +9,9 @@ internal partial class Module1 {
 		for (uint i = 0; i < size; i++) block[i] = 0;
 		return block;
 	}
-	internal static unsafe void* hnk(uint size) => @new(size);
-	internal static unsafe void ieq(std.pd* self, std.oe* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
-	internal static unsafe void ibh(std.mc* self, std.kk* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
+	internal static unsafe void* AllocateLarge(uint size) => @new(size);
+	internal static unsafe void Deallocate(std.pd* self, std.oe* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
+	internal static unsafe void Deallocate(std.mc* self, std.kk* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
 
 	// A node: left 0, parent 4, right 8, colour 12, is-nil 13 (the head), value from 16.
 	static unsafe bool IsNil(int node) => *(sbyte*)(node + 13) != 0;
@@ -27,9 +27,9 @@ internal partial class Module1 {
 		}
 		*iterator = node;
 	}
-	internal static unsafe void ihc(std.qv* self) => TreeNext((int*)self);
-	internal static unsafe void ism(std.sx* self) => TreeNext((int*)self);
-	internal static unsafe void isn(std.sy* self) => TreeNext((int*)self);
+	internal static unsafe void IteratorIncrement(std.qv* self) => TreeNext((int*)self);
+	internal static unsafe void IteratorIncrement(std.sx* self) => TreeNext((int*)self);
+	internal static unsafe void IteratorIncrement(std.sy* self) => TreeNext((int*)self);
 
 	// A map { head 0, size 4 }; the head's parent is the root, its left the smallest, its right the largest.
 	internal static unsafe void MapConstruct(void* map, uint nodeSize) {
@@ -56,26 +56,26 @@ internal partial class Module1 {
 		if (head[2] == (int)head || added[4] > ((int*)head[2])[4]) head[2] = (int)added;
 		((int*)map)[1]++;
 	}
-	internal static unsafe void ioa(std.kj* self) {
+	internal static unsafe void UserMapClear(std.kj* self) {
 		UserMapEraseSubtree(self, *(std.kk**)(*(int*)self + 4));
 		MapReset(self);
 	}
-	internal static unsafe void ioe(std.kj* self, std.kj* _Right, std.kj._Copy_tag tag) {
+	internal static unsafe void UserMapCopy(std.kj* self, std.kj* _Right, std.kj._Copy_tag tag) {
 		int* head = *(int**)self;
-		head[0] = head[1] = head[2] = UserMapCopy(*(int*)(*(int*)_Right + 4), (int)head, (int)head);
+		head[0] = head[1] = head[2] = UserMapCopyNodes(*(int*)(*(int*)_Right + 4), (int)head, (int)head);
 		while (!IsNil(*(int*)head[0])) head[0] = *(int*)head[0];
 		while (!IsNil(*(int*)(head[2] + 8))) head[2] = *(int*)(head[2] + 8);
 		((int*)self)[1] = ((int*)_Right)[1];
 	}
-	static unsafe int UserMapCopy(int node, int parent, int head) {
+	static unsafe int UserMapCopyNodes(int node, int parent, int head) {
 		if (IsNil(node)) return head;
 		int* copy = (int*)@new(80u);
 		copy[1] = parent;
 		copy[3] = *(byte*)(node + 12);
 		copy[4] = *(int*)(node + 16);
 		UserAssign((CSTPUser1*)(copy + 6), (CSTPUser1*)(node + 24));
-		copy[0] = UserMapCopy(*(int*)node, (int)copy, head);
-		copy[2] = UserMapCopy(*(int*)(node + 8), (int)copy, head);
+		copy[0] = UserMapCopyNodes(*(int*)node, (int)copy, head);
+		copy[2] = UserMapCopyNodes(*(int*)(node + 8), (int)copy, head);
 		return (int)copy;
 	}
 
@@ -86,8 +86,8 @@ internal partial class Module1 {
 		if (*(uint*)((nint)self + 20L) >= 16u) Marshal.FreeHGlobal(*(IntPtr*)self);
 		*(int*)((nint)self + 20L) = *(int*)((nint)self + 16L) = *(sbyte*)self = 0;
 	}
-	internal static unsafe std.cg* iam(std.cg* self, sbyte* _Ptr, uint _Count) => StringPut(self, 0u, _Ptr, _Count);
-	internal static unsafe std.cg* iie(std.cg* self, sbyte* _Ptr, uint _Count) => StringPut(self, *(uint*)((nint)self + 16L), _Ptr, _Count);
+	internal static unsafe std.cg* StringAssign(std.cg* self, sbyte* _Ptr, uint _Count) => StringPut(self, 0u, _Ptr, _Count);
+	internal static unsafe std.cg* StringAppend(std.cg* self, sbyte* _Ptr, uint _Count) => StringPut(self, *(uint*)((nint)self + 16L), _Ptr, _Count);
 	// Keeps the first chars and puts the new ones after them; these are copied out first, as they may be the string's own.
 	static unsafe std.cg* StringPut(std.cg* self, uint keep, sbyte* text, uint count) {
 		byte[] added = new byte[count];

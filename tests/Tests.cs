@@ -14,7 +14,7 @@ public class Jobs {
 		foreach (FieldInfo field in typeof(Module1).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			if (field.FieldType == typeof(int) && !field.IsLiteral) field.SetValue(null, 0);
 		CurrentFileName = null;
-		kxp();
+		ReleaseEmployees();
 		return Program.Run(args);
 	}
 	static string Csv(string text) {
