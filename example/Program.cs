@@ -26,15 +26,15 @@ internal static class Program {
 			var b = (ATL.COleDateTime*)(dates + 2);
 			return $"less {DateLessThan(a, b)}, greater {DateGreaterThan(a, b)}, equal {DateEquals(a, b)}\n";
 		case "users":
-			std.kj* source = UserMap(args.Skip(1)), copy = UserMap(new[] { "0:stale" });
+			std.UserMap* source = UserMap(args.Skip(1)), copy = UserMap(new[] { "0:stale" });
 			UserMapAssign(copy, source);
 			UserMapClear(source);
 			output.Append("users:");
 			for (int node = **(int**)copy; node != *(int*)copy; TreeNext(&node))
-				output.Append($" {UserGetId((CSTPUser1*)(node + 24))}:{CStringGet((ATL.ce*)(node + 28))}");
+				output.Append($" {UserGetId((CSTPUser1*)(node + 24))}:{CStringGet((ATL.CString*)(node + 28))}");
 			return output.Append('\n').ToString();
 		case "string":
-			std.cg text, left, right;
+			std.basic_string text, left, right;
 			StringSet(&left, args[1]);
 			StringSet(&right, args[2]);
 			StringAssign(&text, &left);
@@ -127,18 +127,18 @@ internal static class Program {
 		CWnd* control = GetDlgItem((CWnd*)dialog, id);
 		return control == null ? 0 : *(int*)((nint)control + 32L);
 	}
-	static unsafe void StringSet(std.cg* self, string text) {
+	static unsafe void StringSet(std.basic_string* self, string text) {
 		byte[] bytes = Encoding.Default.GetBytes(text);
 		fixed (byte* chars = bytes) StringAssign(self, (sbyte*)chars, (uint)bytes.Length);
 	}
-	static unsafe std.kj* UserMap(IEnumerable<string> pairs) {
-		var map = (std.kj*)@new(8u);
+	static unsafe std.UserMap* UserMap(IEnumerable<string> pairs) {
+		var map = (std.UserMap*)@new(8u);
 		MapConstruct(map, 80u);
 		foreach (string pair in pairs) {
 			// The node's key at 16, its CSTPUser1 at 24: id 0, name 4.
 			int* node = (int*)@new(80u);
 			node[4] = node[6] = int.Parse(pair.Split(':')[0]);
-			CStringSet((ATL.ce*)(node + 7), pair.Split(':')[1]);
+			CStringSet((ATL.CString*)(node + 7), pair.Split(':')[1]);
 			MapInsertNode(map, node);
 		}
 		return map;

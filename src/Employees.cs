@@ -21,33 +21,33 @@ internal partial class Module1 {
 	// The file the program has open, its header line, its rows as map<int, employee>, and the open table.
 	internal static string CurrentFileName;
 	static string csvHeader = "";
-	internal static readonly unsafe std.no* Employees = NewEmployeeMap();
+	internal static readonly unsafe std.EmployeeMap* Employees = NewEmployeeMap();
 	static unsafe CCSVTable* openTable;
 
-	static unsafe std.no* NewEmployeeMap() {
-		var map = (std.no*)@new(8u);
+	static unsafe std.EmployeeMap* NewEmployeeMap() {
+		var map = (std.EmployeeMap*)@new(8u);
 		MapConstruct(map, 320u);
 		return map;
 	}
 	// The employee nodes in key order.
 	static unsafe List<int> EmployeeNodes() {
 		var nodes = new List<int>();
-		std.qu node, end;
+		std.EmployeeIterator node, end;
 		*(int*)&node = **(int**)Employees;
-		for (MapEnd(Employees, &end); IteratorNotEqual((std.qt*)&node, (std.qt*)&end); IteratorIncrement(&node)) nodes.Add(*(int*)&node);
+		for (MapEnd(Employees, &end); IteratorNotEqual((std.EmployeeConstIterator*)&node, (std.EmployeeConstIterator*)&end); IteratorIncrement(&node)) nodes.Add(*(int*)&node);
 		return nodes;
 	}
 	internal static unsafe void ReleaseEmployees() {
-		foreach (int node in EmployeeNodes()) DestroyNode(Employees, (std.oe*)node);
+		foreach (int node in EmployeeNodes()) DestroyNode(Employees, (std.EmployeeNode*)node);
 		MapReset(Employees);
 	}
 	internal static void CloseImageFile() => ReleaseEmployees();
-	internal static unsafe void EmployeeDestruct(employee* self) => StringDestruct((std.cg*)self);
+	internal static unsafe void EmployeeDestruct(employee* self) => StringDestruct((std.basic_string*)self);
 	internal static unsafe void UserDestruct(CSTPUser1* self) {
-		for (int at = 4; at <= 24; at += 4) CStringDestruct((ATL.ce*)((nint)self + at));
+		for (int at = 4; at <= 24; at += 4) CStringDestruct((ATL.CString*)((nint)self + at));
 	}
 	// The text's leading int, after blanks and with its sign; 0 when there is none.
-	internal static unsafe CCString2Int* StringToIntConstruct(CCString2Int* self, ATL.ce* str) {
+	internal static unsafe CCString2Int* StringToIntConstruct(CCString2Int* self, ATL.CString* str) {
 		Match number = Regex.Match(CStringGet(str), @"^\s*[-+]?\d+");
 		*(int*)self = number.Success ? int.Parse(number.Value) : 0;
 		return self;
@@ -61,20 +61,20 @@ internal partial class Module1 {
 		csvHeader = lines.Length > 0 ? lines[0] : "";
 		for (int n = 1; n < lines.Length; n++) {
 			if (string.IsNullOrWhiteSpace(lines[n])) continue;
-			ATL.ce cell;
+			ATL.CString cell;
 			CCString2Int number;
 			CStringSet(&cell, lines[n].Split(',')[0]);
 			StringToIntConstruct(&number, &cell);
 			int key = StringToIntGetValue(&number);
 			StringToIntDestruct(&number);
 			CStringDestruct(&cell);
-			std.qu found;
+			std.EmployeeIterator found;
 			MapLowerBound(Employees, &found, &key);
 			if (*(int*)&found != *(int*)Employees && *(int*)(*(int*)&found + 16) == key) continue;
-			std.oe* node = AllocateNodes((std.pd*)Employees, 1u);
+			std.EmployeeNode* node = AllocateNodes((std.EmployeeNodeAllocator*)Employees, 1u);
 			*(int*)((nint)node + 16L) = key;
 			byte[] text = Encoding.Default.GetBytes(lines[n]);
-			fixed (byte* bytes = text) StringAssign((std.cg*)((nint)node + 24L), (sbyte*)bytes, (uint)text.Length);
+			fixed (byte* bytes = text) StringAssign((std.basic_string*)((nint)node + 24L), (sbyte*)bytes, (uint)text.Length);
 			MapInsertNode(Employees, node);
 		}
 		if (openTable != null) CsvTableFillList(openTable);
@@ -90,7 +90,7 @@ internal partial class Module1 {
 		var rows = new List<string[]>();
 		foreach (int node in EmployeeNodes()) {
 			int iterator = node;
-			rows.Add(StringText((std.cg*)((nint)IteratorValue((std.qu*)&iterator) + 8L)).Split(','));
+			rows.Add(StringText((std.basic_string*)((nint)IteratorValue((std.EmployeeIterator*)&iterator) + 8L)).Split(','));
 		}
 		string[] headers = csvHeader.Split(',');
 		var shown = new List<int>();

@@ -76,29 +76,29 @@ internal partial class Module1 {
 		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorNotEqual(std.qt* self, std.qt* _Right) => *(int*)self != *(int*)_Right;
-	internal static unsafe std.qu* IteratorIncrement(std.qu* self) {
-		IteratorIncrement((std.qv*)self);
+	internal static unsafe bool IteratorNotEqual(std.EmployeeConstIterator* self, std.EmployeeConstIterator* _Right) => *(int*)self != *(int*)_Right;
+	internal static unsafe std.EmployeeIterator* IteratorIncrement(std.EmployeeIterator* self) {
+		IteratorIncrement((std.EmployeeUncheckedIterator*)self);
 		return self;
 	}
 	/// <summary>
 	/// The stored key and value pair starts 16 bytes into a node, after the child and parent links
 	/// and the flag bytes.
 	/// </summary>
-	internal static unsafe std.pq* IteratorValue(std.qu* self) => (std.pq*)(*(int*)self + 16L);
-	internal static unsafe std.qu* IteratorInit(std.qu* self) {
+	internal static unsafe std.EmployeePair* IteratorValue(std.EmployeeIterator* self) => (std.EmployeePair*)(*(int*)self + 16L);
+	internal static unsafe std.EmployeeIterator* IteratorInit(std.EmployeeIterator* self) {
 		*(int*)self = 0;
 		return self;
 	}
-	internal static unsafe std.qu* MapEnd(std.no* self, std.qu* result) {
+	internal static unsafe std.EmployeeIterator* MapEnd(std.EmployeeMap* self, std.EmployeeIterator* result) {
 		*(int*)result = *(int*)self;
 		return result;
 	}
-	internal static unsafe std.qv* IteratorConstruct(std.qv* self, std.oe* _Pnode, std.od* _Plist) {
+	internal static unsafe std.EmployeeUncheckedIterator* IteratorConstruct(std.EmployeeUncheckedIterator* self, std.EmployeeNode* _Pnode, std.EmployeeTree* _Plist) {
 		*(int*)self = (int)_Pnode;
 		return self;
 	}
-	internal static unsafe std.qu* MapLowerBound(std.no* self, std.qu* result, int* _Keyval) {
+	internal static unsafe std.EmployeeIterator* MapLowerBound(std.EmployeeMap* self, std.EmployeeIterator* result, int* _Keyval) {
 		*(int*)result = (int)MapLowerBoundNode(self, _Keyval);
 		return result;
 	}
@@ -108,35 +108,35 @@ internal partial class Module1 {
 	/// at 13 is nonzero on the head and nil nodes. On an empty tree the root is the head, so the
 	/// loop never runs and the result is end.
 	/// </summary>
-	internal static unsafe std.oe* MapLowerBoundNode(std.no* self, int* _Keyval) {
-		std.oe* node;
-		std.oe* bound = *(std.oe**)self;
-		node = *(std.oe**)((nint)bound + 4L);
+	internal static unsafe std.EmployeeNode* MapLowerBoundNode(std.EmployeeMap* self, int* _Keyval) {
+		std.EmployeeNode* node;
+		std.EmployeeNode* bound = *(std.EmployeeNode**)self;
+		node = *(std.EmployeeNode**)((nint)bound + 4L);
 		if (*(sbyte*)((nint)node + 13L) == 0) {
 			int key = *(int*)_Keyval;
 			do {
 				// When the key is smaller, the match can only lie to the right. Otherwise this
 				// node is a candidate, and the search continues left for an earlier one.
 				if (*(int*)((nint)node + 16L) < key) {
-					node = *(std.oe**)((nint)node + 8L);
+					node = *(std.EmployeeNode**)((nint)node + 8L);
 				} else {
 					bound = node;
-					node = *(std.oe**)node;
+					node = *(std.EmployeeNode**)node;
 				}
 			} while (*(sbyte*)((nint)node + 13L) == 0);
 		}
 
 		return bound;
 	}
-	internal static unsafe void DeallocateNode(std.of* self, std.oe* _Pnode) => Deallocate((std.pd*)self, _Pnode);
-	internal static unsafe void DestroyNode(std.no* self, std.oe* _Newnode) {
+	internal static unsafe void DeallocateNode(std.EmployeeAllocator* self, std.EmployeeNode* _Pnode) => Deallocate((std.EmployeeNodeAllocator*)self, _Pnode);
+	internal static unsafe void DestroyNode(std.EmployeeMap* self, std.EmployeeNode* _Newnode) {
 		// The int key is the first 8 bytes of the pair, and the employee value follows it. The
 		// value is destroyed before its node memory is released.
-		std.pq* pair = (std.pq*)((nint)_Newnode + 16L);
+		std.EmployeePair* pair = (std.EmployeePair*)((nint)_Newnode + 16L);
 		EmployeeDestruct((employee*)((nint)pair + 8));
-		Deallocate((std.pd*)self, _Newnode);
+		Deallocate((std.EmployeeNodeAllocator*)self, _Newnode);
 	}
-	internal static unsafe std.oe* AllocateNodes(std.pd* self, uint _Count) {
+	internal static unsafe std.EmployeeNode* AllocateNodes(std.EmployeeNodeAllocator* self, uint _Count) {
 		// Each node takes 320 bytes. 13421772 is the largest count whose size still fits in 32
 		// bits, because 13421773 * 320 would wrap to 64.
 		uint size = _Count * 320u;
@@ -155,14 +155,14 @@ internal partial class Module1 {
 			memory = null;
 		}
 
-		return (std.oe*)memory;
+		return (std.EmployeeNode*)memory;
 	}
 	internal static unsafe void ExceptionDestruct(CException* self) {
 	}
 	internal static unsafe CArchive* ArchiveRead(CArchive* self, uint* u) => ArchiveReadLong(self, (int*)u);
 	internal static unsafe void CheckSerialDestruct(CCheckSerial* self) {
 	}
-	internal static unsafe std.cg* StringAppend(std.cg* self, std.cg* _Right) {
+	internal static unsafe std.basic_string* StringAppend(std.basic_string* self, std.basic_string* _Right) {
 		sbyte* text = (sbyte*)_Right;
 		// The int at offset 20 is the capacity. Below 16 the text sits inline in the object.
 		// Otherwise the first field holds a pointer to it.
@@ -172,7 +172,7 @@ internal partial class Module1 {
 
 		return StringAppend(self, text, (uint)(*(int*)((nint)_Right + 16L)));
 	}
-	internal static unsafe std.cg* StringAssign(std.cg* self, sbyte _Ch) {
+	internal static unsafe std.basic_string* StringAssign(std.basic_string* self, sbyte _Ch) {
 		*(int*)((nint)self + 16L) = 1;
 		sbyte* text = (sbyte*)self;
 		if (16u <= (uint)(*(int*)((nint)self + 20L))) {
@@ -183,7 +183,7 @@ internal partial class Module1 {
 		*(sbyte*)((nint)text + 1L) = 0;
 		return self;
 	}
-	internal static unsafe std.cg* StringAssign(std.cg* self, std.cg* _Right) {
+	internal static unsafe std.basic_string* StringAssign(std.basic_string* self, std.basic_string* _Right) {
 		// Assigning a string to itself is skipped, so the source is never read while it is being
 		// overwritten.
 		if ((nint)self != (nint)_Right) {
@@ -275,12 +275,12 @@ internal partial class Module1 {
 		*(int*)self = *(int*)cSource;
 		// Six string members are copied through CStringAssign. The id, two ints and two doubles are copied
 		// directly. A new member must be added here too, or assignment will drop it.
-		CStringAssign((ATL.ce*)((nint)self + 4L), (ATL.ce*)((nint)cSource + 4L));
-		CStringAssign((ATL.ce*)((nint)self + 8L), (ATL.ce*)((nint)cSource + 8L));
-		CStringAssign((ATL.ce*)((nint)self + 12L), (ATL.ce*)((nint)cSource + 12L));
-		CStringAssign((ATL.ce*)((nint)self + 16L), (ATL.ce*)((nint)cSource + 16L));
-		CStringAssign((ATL.ce*)((nint)self + 20L), (ATL.ce*)((nint)cSource + 20L));
-		CStringAssign((ATL.ce*)((nint)self + 24L), (ATL.ce*)((nint)cSource + 24L));
+		CStringAssign((ATL.CString*)((nint)self + 4L), (ATL.CString*)((nint)cSource + 4L));
+		CStringAssign((ATL.CString*)((nint)self + 8L), (ATL.CString*)((nint)cSource + 8L));
+		CStringAssign((ATL.CString*)((nint)self + 12L), (ATL.CString*)((nint)cSource + 12L));
+		CStringAssign((ATL.CString*)((nint)self + 16L), (ATL.CString*)((nint)cSource + 16L));
+		CStringAssign((ATL.CString*)((nint)self + 20L), (ATL.CString*)((nint)cSource + 20L));
+		CStringAssign((ATL.CString*)((nint)self + 24L), (ATL.CString*)((nint)cSource + 24L));
 		*(int*)((nint)self + 28L) = *(int*)((nint)cSource + 28L);
 		*(int*)((nint)self + 32L) = *(int*)((nint)cSource + 32L);
 		*(double*)((nint)self + 40L) = *(double*)((nint)cSource + 40L);
@@ -322,27 +322,27 @@ internal partial class Module1 {
 	/// The right subtree is freed recursively, and the walk then moves left in the loop. Recursion
 	/// depth therefore follows right links only. The next pointer is read before the node is freed.
 	/// </summary>
-	internal static unsafe void UserMapEraseSubtree(std.kj* self, std.kk* _Rootnode) {
-		std.kk* next = _Rootnode;
+	internal static unsafe void UserMapEraseSubtree(std.UserMap* self, std.UserNode* _Rootnode) {
+		std.UserNode* next = _Rootnode;
 		if (*(sbyte*)((nint)_Rootnode + 13L) == 0) {
 			do {
-				UserMapEraseSubtree(self, *(std.kk**)((nint)next + 8L));
-				next = *(std.kk**)next;
-				std.ki* pair = (std.ki*)((nint)_Rootnode + 16L);
+				UserMapEraseSubtree(self, *(std.UserNode**)((nint)next + 8L));
+				next = *(std.UserNode**)next;
+				std.UserPair* pair = (std.UserPair*)((nint)_Rootnode + 16L);
 				// The CSTPUser1 value at pair offset 8 is destroyed before the node itself is
 				// released.
 				UserDestruct((CSTPUser1*)((nint)pair + 8));
-				Deallocate((std.mc*)self, _Rootnode);
+				Deallocate((std.UserNodeAllocator*)self, _Rootnode);
 				_Rootnode = next;
 			} while (*(sbyte*)((nint)next + 13L) == 0);
 		}
 	}
-	internal static unsafe std.kj* UserMapAssign(std.kj* self, std.kj* _Right) {
+	internal static unsafe std.UserMap* UserMapAssign(std.UserMap* self, std.UserMap* _Right) {
 		if ((nint)self != (nint)_Right) {
 			// The target is cleared before the copy, and the guard stops a map from clearing
 			// itself ahead of copying from itself.
 			UserMapClear(self);
-			std.kj._Copy_tag copyTag;
+			std.UserMap._Copy_tag copyTag;
 			UserMapCopy(self, _Right, copyTag);
 		}
 

@@ -3,25 +3,25 @@ using System.Runtime.InteropServices;
 // Native objects by their 32-bit sizes; their fields are read at byte offsets.
 namespace ATL {
 	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct COleDateTime { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ce { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CString { }
 }
 
 namespace std {
 	// map<int, employee>: the map, its tree, node, pair, iterators and allocators.
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct no { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct od { }
-	[StructLayout(LayoutKind.Sequential, Size = 320)] internal struct oe { }
-	[StructLayout(LayoutKind.Sequential, Size = 304)] internal struct pq { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qt { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qu { }
-	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qv { }
-	[StructLayout(LayoutKind.Sequential, Size = 1)] internal struct of { }
-	[StructLayout(LayoutKind.Sequential, Size = 1)] internal struct pd { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EmployeeMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EmployeeTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 320)] internal struct EmployeeNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 304)] internal struct EmployeePair { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct EmployeeConstIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct EmployeeIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct EmployeeUncheckedIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1)] internal struct EmployeeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1)] internal struct EmployeeNodeAllocator { }
 	// map<int, CSTPUser1>.
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct kj { internal struct _Copy_tag { } }
-	[StructLayout(LayoutKind.Sequential, Size = 80)] internal struct kk { }
-	[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct ki { }
-	[StructLayout(LayoutKind.Sequential, Size = 1)] internal struct mc { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct UserMap { internal struct _Copy_tag { } }
+	[StructLayout(LayoutKind.Sequential, Size = 80)] internal struct UserNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct UserPair { }
+	[StructLayout(LayoutKind.Sequential, Size = 1)] internal struct UserNodeAllocator { }
 	// Three more maps: iterators, maps and pairs.
 	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct se { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct sf { }
@@ -36,7 +36,7 @@ namespace std {
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sg { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ps { }
 	// string: text inline at 0 while the capacity at 20 is below 16, else a pointer at 0; length at 16.
-	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct cg { }
+	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct basic_string { }
 }
 
 // MFC: the window handle is the int at 32.

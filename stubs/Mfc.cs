@@ -119,16 +119,16 @@ internal partial class Module1 {
 	}
 
 	// CString: a pointer to NUL-ended ANSI text on the heap; 0 is the empty string.
-	internal static unsafe string CStringGet(ATL.ce* self) => *(nint*)self == 0 ? "" : Marshal.PtrToStringAnsi(*(nint*)self);
-	internal static unsafe void CStringSet(ATL.ce* self, string text) {
+	internal static unsafe string CStringGet(ATL.CString* self) => *(nint*)self == 0 ? "" : Marshal.PtrToStringAnsi(*(nint*)self);
+	internal static unsafe void CStringSet(ATL.CString* self, string text) {
 		CStringDestruct(self);
 		*(nint*)self = text.Length == 0 ? 0 : Marshal.StringToHGlobalAnsi(text);
 	}
-	internal static unsafe void CStringDestruct(ATL.ce* self) {
+	internal static unsafe void CStringDestruct(ATL.CString* self) {
 		Marshal.FreeHGlobal(*(nint*)self);
 		*(nint*)self = 0;
 	}
-	internal static unsafe ATL.ce* CStringAssign(ATL.ce* self, ATL.ce* stringSrc) {
+	internal static unsafe ATL.CString* CStringAssign(ATL.CString* self, ATL.CString* stringSrc) {
 		CStringSet(self, CStringGet(stringSrc));
 		return self;
 	}

@@ -10,8 +10,8 @@ internal partial class Module1 {
 		return block;
 	}
 	internal static unsafe void* AllocateLarge(uint size) => @new(size);
-	internal static unsafe void Deallocate(std.pd* self, std.oe* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
-	internal static unsafe void Deallocate(std.mc* self, std.kk* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
+	internal static unsafe void Deallocate(std.EmployeeNodeAllocator* self, std.EmployeeNode* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
+	internal static unsafe void Deallocate(std.UserNodeAllocator* self, std.UserNode* _Ptr) => Marshal.FreeHGlobal((IntPtr)_Ptr);
 
 	// A node: left 0, parent 4, right 8, colour 12, is-nil 13 (the head), value from 16.
 	static unsafe bool IsNil(int node) => *(sbyte*)(node + 13) != 0;
@@ -27,7 +27,7 @@ internal partial class Module1 {
 		}
 		*iterator = node;
 	}
-	internal static unsafe void IteratorIncrement(std.qv* self) => TreeNext((int*)self);
+	internal static unsafe void IteratorIncrement(std.EmployeeUncheckedIterator* self) => TreeNext((int*)self);
 	internal static unsafe void IteratorIncrement(std.sx* self) => TreeNext((int*)self);
 	internal static unsafe void IteratorIncrement(std.sy* self) => TreeNext((int*)self);
 
@@ -56,11 +56,11 @@ internal partial class Module1 {
 		if (head[2] == (int)head || added[4] > ((int*)head[2])[4]) head[2] = (int)added;
 		((int*)map)[1]++;
 	}
-	internal static unsafe void UserMapClear(std.kj* self) {
-		UserMapEraseSubtree(self, *(std.kk**)(*(int*)self + 4));
+	internal static unsafe void UserMapClear(std.UserMap* self) {
+		UserMapEraseSubtree(self, *(std.UserNode**)(*(int*)self + 4));
 		MapReset(self);
 	}
-	internal static unsafe void UserMapCopy(std.kj* self, std.kj* _Right, std.kj._Copy_tag tag) {
+	internal static unsafe void UserMapCopy(std.UserMap* self, std.UserMap* _Right, std.UserMap._Copy_tag tag) {
 		int* head = *(int**)self;
 		head[0] = head[1] = head[2] = UserMapCopyNodes(*(int*)(*(int*)_Right + 4), (int)head, (int)head);
 		while (!IsNil(*(int*)head[0])) head[0] = *(int*)head[0];
@@ -80,16 +80,16 @@ internal partial class Module1 {
 	}
 
 	// string: the text inline while the capacity at 20 is below 16, else behind the pointer at 0; length at 16.
-	static unsafe sbyte* StringData(std.cg* self) => *(uint*)((nint)self + 20L) < 16u ? (sbyte*)self : *(sbyte**)self;
-	internal static unsafe string StringText(std.cg* self) => new string(StringData(self), 0, *(int*)((nint)self + 16L));
-	internal static unsafe void StringDestruct(std.cg* self) {
+	static unsafe sbyte* StringData(std.basic_string* self) => *(uint*)((nint)self + 20L) < 16u ? (sbyte*)self : *(sbyte**)self;
+	internal static unsafe string StringText(std.basic_string* self) => new string(StringData(self), 0, *(int*)((nint)self + 16L));
+	internal static unsafe void StringDestruct(std.basic_string* self) {
 		if (*(uint*)((nint)self + 20L) >= 16u) Marshal.FreeHGlobal(*(IntPtr*)self);
 		*(int*)((nint)self + 20L) = *(int*)((nint)self + 16L) = *(sbyte*)self = 0;
 	}
-	internal static unsafe std.cg* StringAssign(std.cg* self, sbyte* _Ptr, uint _Count) => StringPut(self, 0u, _Ptr, _Count);
-	internal static unsafe std.cg* StringAppend(std.cg* self, sbyte* _Ptr, uint _Count) => StringPut(self, *(uint*)((nint)self + 16L), _Ptr, _Count);
+	internal static unsafe std.basic_string* StringAssign(std.basic_string* self, sbyte* _Ptr, uint _Count) => StringPut(self, 0u, _Ptr, _Count);
+	internal static unsafe std.basic_string* StringAppend(std.basic_string* self, sbyte* _Ptr, uint _Count) => StringPut(self, *(uint*)((nint)self + 16L), _Ptr, _Count);
 	// Keeps the first chars and puts the new ones after them; these are copied out first, as they may be the string's own.
-	static unsafe std.cg* StringPut(std.cg* self, uint keep, sbyte* text, uint count) {
+	static unsafe std.basic_string* StringPut(std.basic_string* self, uint keep, sbyte* text, uint count) {
 		byte[] added = new byte[count];
 		Marshal.Copy((IntPtr)text, added, 0, (int)count);
 		uint* fields = (uint*)self;
