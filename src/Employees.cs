@@ -25,8 +25,8 @@ internal partial class Module1 {
 	static unsafe CCSVTable* openTable;
 
 	static unsafe std.EmployeeMap* NewEmployeeMap() {
-		var map = (std.EmployeeMap*)@new(8u);
-		MapConstruct(map, 320u);
+		var map = (std.EmployeeMap*)@new((uint)sizeof(std.EmployeeMap));
+		MapConstruct(map, (uint)sizeof(std.EmployeeNode));
 		return map;
 	}
 	// The employee nodes in key order.

@@ -69,7 +69,7 @@ internal partial class Module1 {
 	}
 	static unsafe int UserMapCopyNodes(int node, int parent, int head) {
 		if (IsNil(node)) return head;
-		int* copy = (int*)@new(80u);
+		int* copy = (int*)@new((uint)sizeof(std.UserNode));
 		copy[1] = parent;
 		copy[3] = *(byte*)(node + 12);
 		copy[4] = *(int*)(node + 16);
