@@ -71,7 +71,7 @@ internal static class Program {
 			}
 			return $"encrypted {BitConverter.ToString(secret)}, decrypted {Encoding.UTF8.GetString(back)}\n";
 		}
-		MainWindow = NewWindow(0, 0, @new(64u));
+		MainWindow = NewWindow(0, 0, @new((uint)sizeof(CWnd)));
 		void* dialog = Create(args[0]);
 		int h = *(int*)((nint)dialog + 32L);
 		Window shown = Windows[h];
@@ -132,11 +132,11 @@ internal static class Program {
 		fixed (byte* chars = bytes) StringAssign(self, (sbyte*)chars, (uint)bytes.Length);
 	}
 	static unsafe std.UserMap* UserMap(IEnumerable<string> pairs) {
-		var map = (std.UserMap*)@new(8u);
-		MapConstruct(map, 80u);
+		var map = (std.UserMap*)@new((uint)sizeof(std.UserMap));
+		MapConstruct(map, (uint)sizeof(std.UserNode));
 		foreach (string pair in pairs) {
 			// The node's key at 16, its CSTPUser1 at 24: id 0, name 4.
-			int* node = (int*)@new(80u);
+			int* node = (int*)@new((uint)sizeof(std.UserNode));
 			node[4] = node[6] = int.Parse(pair.Split(':')[0]);
 			CStringSet((ATL.CString*)(node + 7), pair.Split(':')[1]);
 			MapInsertNode(map, node);
@@ -146,15 +146,15 @@ internal static class Program {
 	// A dialog of one of the program's classes, with its template, message map and virtual functions.
 	internal static unsafe void* Create(string dialog) {
 		switch (dialog) {
-		case "imageclass": return CreateDialog(sizeof(CImageClass), ImageClassTemplate, (nint)(delegate*<CImageClass*, AFX_MSGMAP*>)&ImageClassGetMessageMap, (nint)(delegate*<CImageClass*, CDataExchange*, void>)&ImageClassDoDataExchange, 0, 0);
-		case "imagepayrolldata": return CreateDialog(sizeof(CImagePayrollData), ImagePayrollDataTemplate, (nint)(delegate*<CImagePayrollData*, AFX_MSGMAP*>)&ImagePayrollDataGetMessageMap, (nint)(delegate*<CImagePayrollData*, CDataExchange*, void>)&ImagePayrollDataDoDataExchange, 0, 0);
-		case "lodge": return CreateDialog(sizeof(CLodge), LodgeTemplate, (nint)(delegate*<CLodge*, AFX_MSGMAP*>)&LodgeGetMessageMap, (nint)(delegate*<CLodge*, CDataExchange*, void>)&LodgeDoDataExchange, (nint)(delegate*<CLodge*, int>)&LodgeOnInitDialog, 0);
-		case "replacement": return CreateDialog(sizeof(CReplacement), ReplacementTemplate, (nint)(delegate*<CReplacement*, AFX_MSGMAP*>)&ReplacementGetMessageMap, (nint)(delegate*<CReplacement*, CDataExchange*, void>)&ReplacementDoDataExchange, 0, 0);
-		case "useradd": return CreateDialog(sizeof(CSTPUserAdd), UserAddTemplate, (nint)(delegate*<CSTPUserAdd*, AFX_MSGMAP*>)&UserAddGetMessageMap, (nint)(delegate*<CSTPUserAdd*, CDataExchange*, void>)&UserAddDoDataExchange, 0, 0);
-		case "usereditor": return CreateDialog(sizeof(CSTPUserEditor), UserEditorTemplate, (nint)(delegate*<CSTPUserEditor*, AFX_MSGMAP*>)&UserEditorGetMessageMap, (nint)(delegate*<CSTPUserEditor*, CDataExchange*, void>)&UserEditorDoDataExchange, 0, 0);
-		case "usermanagement": return CreateDialog(sizeof(CSTPUserManagement), UserManagementTemplate, (nint)(delegate*<CSTPUserManagement*, AFX_MSGMAP*>)&UserManagementGetMessageMap, (nint)(delegate*<CSTPUserManagement*, CDataExchange*, void>)&UserManagementDoDataExchange, 0, 0);
-		case "csvchoose": return CreateDialog(sizeof(CCSVChooseClass), CsvChooseTemplate, (nint)(delegate*<CCSVChooseClass*, AFX_MSGMAP*>)&CsvChooseGetMessageMap, (nint)(delegate*<CCSVChooseClass*, CDataExchange*, void>)&CsvChooseDoDataExchange, 0, 0);
-		case "csvtable": return CreateDialog(sizeof(CCSVTable), CsvTableTemplate, (nint)(delegate*<CCSVTable*, AFX_MSGMAP*>)&CsvTableGetMessageMap, (nint)(delegate*<CCSVTable*, CDataExchange*, void>)&CsvTableDoDataExchange, (nint)(delegate*<CCSVTable*, int>)&CsvTableOnInitDialog, (nint)(delegate*<CCSVTable*, uint, int, int*, int>)&CsvTableOnNotify);
+		case "imageclass": return CreateDialog<CImageClass>(ImageClassTemplate, &ImageClassGetMessageMap, &ImageClassDoDataExchange, null, null);
+		case "imagepayrolldata": return CreateDialog<CImagePayrollData>(ImagePayrollDataTemplate, &ImagePayrollDataGetMessageMap, &ImagePayrollDataDoDataExchange, null, null);
+		case "lodge": return CreateDialog<CLodge>(LodgeTemplate, &LodgeGetMessageMap, &LodgeDoDataExchange, &LodgeOnInitDialog, null);
+		case "replacement": return CreateDialog<CReplacement>(ReplacementTemplate, &ReplacementGetMessageMap, &ReplacementDoDataExchange, null, null);
+		case "useradd": return CreateDialog<CSTPUserAdd>(UserAddTemplate, &UserAddGetMessageMap, &UserAddDoDataExchange, null, null);
+		case "usereditor": return CreateDialog<CSTPUserEditor>(UserEditorTemplate, &UserEditorGetMessageMap, &UserEditorDoDataExchange, null, null);
+		case "usermanagement": return CreateDialog<CSTPUserManagement>(UserManagementTemplate, &UserManagementGetMessageMap, &UserManagementDoDataExchange, null, null);
+		case "csvchoose": return CreateDialog<CCSVChooseClass>(CsvChooseTemplate, &CsvChooseGetMessageMap, &CsvChooseDoDataExchange, null, null);
+		case "csvtable": return CreateDialog<CCSVTable>(CsvTableTemplate, &CsvTableGetMessageMap, &CsvTableDoDataExchange, &CsvTableOnInitDialog, &CsvTableOnNotify);
 		default: throw new ArgumentException("no dialog " + dialog);
 		}
 	}

@@ -45,7 +45,7 @@ internal partial class Module1 {
 		273, 0, 2, (nint)(delegate*<CDialog*, void>)&DialogOnCancel));
 	internal static unsafe CRuntimeClass* DialogExGetThisClass() => dialogExClass != null ? dialogExClass : dialogExClass = RuntimeClass(MessageMap(DialogGetThisClass()));
 	static unsafe CRuntimeClass* RuntimeClass(AFX_MSGMAP* map) {
-		var c = (CRuntimeClass*)@new(4u);
+		var c = (CRuntimeClass*)@new((uint)sizeof(CRuntimeClass));
 		*(AFX_MSGMAP**)c = map;
 		return c;
 	}
@@ -102,19 +102,21 @@ internal partial class Module1 {
 		return result;
 	}
 	// A dialog of a class from its template { width, height, then each control's id and style };
-	// the class hands over its virtual functions as its vtable would (0: CDialog's own).
-	internal static unsafe void* CreateDialog(int size, int[] template, nint getMessageMap, nint doDataExchange, nint onInitDialog, nint onNotify) {
-		void* self = @new((uint)size);
+	// the class hands over its virtual functions as its vtable would (null: CDialog's own).
+	internal static unsafe T* CreateDialog<T>(int[] template, delegate*<T*, AFX_MSGMAP*> getMessageMap, delegate*<T*, CDataExchange*, void> doDataExchange,
+		delegate*<T*, int> onInitDialog, delegate*<T*, uint, int, int*, int> onNotify) where T : unmanaged {
+		var self = (T*)@new((uint)sizeof(T));
 		Window w = Windows[NewWindow(MainWindow, 0, self)];
-		w.Map = (nint)((delegate*<void*, AFX_MSGMAP*>)getMessageMap)(self);
-		w.DoDataExchange = doDataExchange;
-		w.OnNotify = onNotify;
+		w.Map = (nint)getMessageMap(self);
+		w.DoDataExchange = (nint)doDataExchange;
+		w.OnNotify = (nint)onNotify;
 		for (int i = 2; i < template.Length; i += 2) {
-			Window control = Windows[NewWindow(w.Handle, template[i], @new(64u))];
+			Window control = Windows[NewWindow(w.Handle, template[i], @new((uint)sizeof(CWnd)))];
 			control.PasswordChar = (template[i + 1] & 32) != 0 ? '*' : 0;
 			control.Enabled = (template[i + 1] & 134217728) == 0;
 		}
-		((delegate*<void*, int>)(onInitDialog != 0 ? onInitDialog : (nint)(delegate*<CDialog*, int>)&DialogOnInitDialog))(self);
+		if (onInitDialog != null) onInitDialog(self);
+		else DialogOnInitDialog((CDialog*)self);
 		return self;
 	}
 
