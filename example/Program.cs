@@ -8,7 +8,7 @@ using System.Text;
 using static Module1;
 
 // The start, the host's part: the main window and the dialog named on the command line, the actions after it
-// delivered as window messages through the dialog's map, then what the user sees; or one of the data jobs.
+// delivered as window messages through the dialog's map, then what the user sees; or one of the helpers.
 internal static class Program {
 	static void Main(string[] args) => Console.Write(Run(args));
 

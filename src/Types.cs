@@ -7,7 +7,7 @@ namespace ATL {
 }
 
 namespace std {
-	// map<int, employee>: the map, its tree, node, pair, iterators and allocators.
+	// map<int, employee>.
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EmployeeMap { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct EmployeeTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 320)] internal struct EmployeeNode { }

@@ -7,17 +7,17 @@ internal partial class Module1 {
 	internal static int MainWindow, Foreground;
 	static unsafe CRuntimeClass* dialogClass, dialogExClass;
 
-	static unsafe Window Of(void* wnd) => Windows[*(int*)((nint)wnd + 32L)];
+	static unsafe Window WindowOf(void* wnd) => Windows[*(int*)((nint)wnd + 32L)];
 	internal static unsafe CWnd* GetDlgItem(CWnd* self, int nID) {
 		int parent = *(int*)((nint)self + 32L);
 		foreach (Window w in Windows) if (w != null && w.Parent == parent && w.Id == nID) return (CWnd*)w.Object;
 		return null;
 	}
-	internal static unsafe void EnableWindow(CWnd* self, int bEnable) => Of(self).Enabled = bEnable != 0;
+	internal static unsafe void EnableWindow(CWnd* self, int bEnable) => WindowOf(self).Enabled = bEnable != 0;
 	internal static unsafe void DialogOnOK(CDialog* self) => EndDialog(self, 1);
 	internal static unsafe void DialogOnCancel(CDialog* self) => EndDialog(self, 2);
 	internal static unsafe void EndDialog(CDialog* self, int nResult) {
-		Window w = Of(self);
+		Window w = WindowOf(self);
 		w.Result = nResult;
 		w.Ended = true;
 	}
@@ -28,14 +28,14 @@ internal partial class Module1 {
 	internal static unsafe void SetForegroundWindow(CWnd* self) => Foreground = *(int*)((nint)self + 32L);
 	// CDataExchange { save flag 0, dialog 4 }: the member object takes the control's handle.
 	internal static unsafe void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) {
-		Window control = Of(GetDlgItem(*(CWnd**)((nint)pDX + 4L), nIDC));
+		Window control = WindowOf(GetDlgItem(*(CWnd**)((nint)pDX + 4L), nIDC));
 		control.Object = (nint)rControl;
 		*(int*)((nint)rControl + 32L) = control.Handle;
 	}
 	// CDialog::OnInitDialog: UpdateData(FALSE) through the class's DoDataExchange.
 	internal static unsafe int DialogOnInitDialog(CDialog* self) {
 		int* dx = stackalloc int[] { 0, (int)self };
-		((delegate*<void*, CDataExchange*, void>)Of(self).DoDataExchange)(self, (CDataExchange*)dx);
+		((delegate*<void*, CDataExchange*, void>)WindowOf(self).DoDataExchange)(self, (CDataExchange*)dx);
 		return 1;
 	}
 
@@ -73,7 +73,7 @@ internal partial class Module1 {
 	}
 	// CWnd::OnNotify: the WM_NOTIFY entry for the block's code and idFrom.
 	internal static unsafe int WndOnNotify(CWnd* self, uint wParam, int lParam, int* pResult) {
-		int* entry = FindEntry(Of(self).Map, 78u, ((int*)lParam)[2], ((int*)lParam)[1]);
+		int* entry = FindEntry(WindowOf(self).Map, 78u, ((int*)lParam)[2], ((int*)lParam)[1]);
 		if (entry == null) return 0;
 		((delegate*<void*, tagNMHDR*, int*, void>)entry[5])(self, (tagNMHDR*)lParam, pResult);
 		return 1;

@@ -6,7 +6,7 @@ using static Module1;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs {
+public class Module1Tests {
 	const string Staff = "id,name,dept,note\n3,Cid,ops,\n1,Ann,hr,\n\n2,Bob,,\n1,Dup,x,\n";
 
 	// Each run starts as the program does: globals zero, no file, no rows.
