@@ -127,10 +127,6 @@ internal static class Program {
 		CWnd* control = GetDlgItem((CWnd*)dialog, id);
 		return control == null ? 0 : *(int*)((nint)control + 32L);
 	}
-	static unsafe void StringSet(std.basic_string* self, string text) {
-		byte[] bytes = Encoding.Default.GetBytes(text);
-		fixed (byte* chars = bytes) StringAssign(self, (sbyte*)chars, (uint)bytes.Length);
-	}
 	static unsafe std.UserMap* UserMap(IEnumerable<string> pairs) {
 		var map = (std.UserMap*)@new((uint)sizeof(std.UserMap));
 		MapConstruct(map, (uint)sizeof(std.UserNode));

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Text.RegularExpressions;
 
 // The program's globals, and the employee rows of the open CSV file.
@@ -73,8 +72,7 @@ internal partial class Module1 {
 			if (*(int*)&found != *(int*)Employees && *(int*)(*(int*)&found + 16) == key) continue;
 			std.EmployeeNode* node = AllocateNodes((std.EmployeeNodeAllocator*)Employees, 1u);
 			*(int*)((nint)node + 16L) = key;
-			byte[] text = Encoding.Default.GetBytes(lines[n]);
-			fixed (byte* bytes = text) StringAssign((std.basic_string*)((nint)node + 24L), (sbyte*)bytes, (uint)text.Length);
+			StringSet((std.basic_string*)((nint)node + 24L), lines[n]);
 			MapInsertNode(Employees, node);
 		}
 		if (openTable != null) CsvTableFillList(openTable);

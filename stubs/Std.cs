@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 // Stand-in for the C runtime and the C++ standard library: operator new, the maps' tree (linked as a
 // plain binary tree, with the same node layout), its iterators, and string.
@@ -82,6 +83,10 @@ internal partial class Module1 {
 	// string: the text inline while the capacity at 20 is below 16, else behind the pointer at 0; length at 16.
 	static unsafe sbyte* StringData(std.basic_string* self) => *(uint*)((nint)self + 20L) < 16u ? (sbyte*)self : *(sbyte**)self;
 	internal static unsafe string StringText(std.basic_string* self) => new string(StringData(self), 0, *(int*)((nint)self + 16L));
+	internal static unsafe void StringSet(std.basic_string* self, string text) {
+		byte[] bytes = Encoding.Default.GetBytes(text);
+		fixed (byte* chars = bytes) StringAssign(self, (sbyte*)chars, (uint)bytes.Length);
+	}
 	internal static unsafe void StringDestruct(std.basic_string* self) {
 		if (*(uint*)((nint)self + 20L) >= 16u) Marshal.FreeHGlobal(*(IntPtr*)self);
 		*(int*)((nint)self + 20L) = *(int*)((nint)self + 16L) = *(sbyte*)self = 0;
